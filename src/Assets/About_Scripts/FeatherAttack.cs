@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class FeatherAttack : MonoBehaviour
+{
+    public int damage;
+    public GameObject target;
+    public string poolItemName;
+}

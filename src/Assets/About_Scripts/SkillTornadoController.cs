@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class SkillTornadoController : MonoBehaviour
+{
+    public int damage;
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class DayNightCycle2D : MonoBehaviour
+{
+    public bool day;
+    public float colorValue;
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class SkillLightningController : MonoBehaviour
+{
+    public EnemyController enemyTarget;
+    public int damage;
+}

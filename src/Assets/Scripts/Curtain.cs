@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Curtain : MonoBehaviour
+{
+    public void CurtainUpBtn() { }
+}
