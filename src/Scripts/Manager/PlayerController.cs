@@ -109,6 +109,7 @@ public class PlayerController : MonoBehaviour
 
         reference = FirebaseDatabase.DefaultInstance.RootReference;
 
+        GoldLoad();
         CreateID();
 
         bottomSlot = GameObject.FindGameObjectWithTag("BottomSlots").GetComponentInChildren<Slot>();   // 밑에 슬롯 컴포넌트 참조

@@ -45,6 +45,7 @@ public class CastleBowUpgrade : MonoBehaviour
         }
         else
         {
+            Load();
             bowAttack_LV_Text.text = string.Empty + bowAttack_LV;
             bowSpd_LV_Text.text = string.Empty + bowSpd_LV;
 
