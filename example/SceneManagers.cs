@@ -158,6 +158,14 @@ public static partial class SceneBuilder
         Add<Animator>(menuObject);
         MenuController menu = Add<MenuController>(menuObject);
         Fill(menu);
+        // The windows that MenuController slides in and out start outside the screen.
+        menu.menu_r.transform.localPosition = new Vector3(3024f, -35f, -61.4f);
+        menu.menu_t.transform.localPosition = new Vector3(2081f, 74f, -61.4f);
+        menu.menu_s.transform.localPosition = new Vector3(4132f, 110f, -61.4f);
+        menu.menu_h.transform.localPosition = new Vector3(4841f, -35f, -61.4f);
+        menu.menu_cs.transform.localPosition = new Vector3(2748f, 110f, -61.4f);
+        menu.upgrades.transform.localPosition = new Vector3(2764f, -551f, -61.4f);
+        menu.menu_i.SetActive(false);
 
         GameObject buyWindow = Obj("BuySoldierWindow", canvas);
         Fill(Add<BuySoldier>(buyWindow), "soldierPrefab", "diaIcon", "honorIcon");

@@ -1,12 +1,44 @@
-// The scene's other parts: skills, quests, the pool of shots.
+// The scene's other parts: the skill window, the quest window, the pool of shots.
+using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 
 public static partial class SceneBuilder
 {
+    static readonly string[] SkillNames =
+    {
+        "OneSwordSkill1", "OneSwordSkill2", "OneSwordSkill3", "LancerSkill1", "LancerSkill2", "LancerSkill3",
+        "LongBowSkill1", "LongBowSkill2", "LongBowSkill3"
+    };
+
     static void BuildParts(Transform canvas)
     {
-        Fill(Add<SkillManager>(Obj("SkillManager", canvas)));
-        Fill(Add<AchievementsManager>(Obj("AchievementsManager", canvas)));
-        Add<BulletObjectPool>(Obj("BulletObjectPool"));
+        GameObject window = Obj("SkillWindow", canvas);
+        GameObject info = Obj("SkillInfoWindow", window.transform);
+        Image infoImage = Add<Image>(Obj("windowImage", info.transform));
+        Text[] infoTexts = new[] { "windowTitleText", "windowNameText", "windowInfoText", "windowLvText" }.Select(n => Label(n, info.transform)).ToArray();
+        info.SetActive(false);
+        SkillManager skills = Add<SkillManager>(window);
+        skills.skills = SkillNames.Select(n =>
+        {
+            Skill s = Add<Skill>(Obj(n, window.transform));
+            s.title = n;
+            s.name = n;
+            s.skill_image = Add<Image>(Obj("skill_image", s.transform));
+            s.skill_LV_Text = Label(n + "_LV_Text", s.transform);
+            s.infoWindow = info;
+            s.windowImage = infoImage;
+            s.windowTitleText = infoTexts[0];
+            s.windowNameText = infoTexts[1];
+            s.windowInfoText = infoTexts[2];
+            s.windowLvText = infoTexts[3];
+            return s;
+        }).ToArray();
+        skills.skillEquips = Enumerable.Range(1, 3).Select(i => Fill(Add<SkillEquip>(Obj("SkillEquip" + i, window.transform)))).ToArray();
+
+        AchievementsManager quests = Add<AchievementsManager>(Obj("AchievementsManager", canvas));
+        quests.questText = Label("questText", GameObject.Find("Menu").GetComponent<MenuController>().menu_a.transform);
+
+        BuildPool();
     }
 }

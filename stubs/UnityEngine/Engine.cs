@@ -87,12 +87,22 @@ namespace UnityEngine
             coroutines.RemoveAll(c => c.done);
         }
 
-        internal static IEnumerable<GameObject> SceneObjects() => sceneObjects.Where(g => !g.destroyed).ToList();
+        internal static IReadOnlyList<GameObject> SceneObjects() => sceneObjects;
 
-        internal static IEnumerable<T> Live<T>() where T : Component => SceneObjects()
-            .Where(g => g.activeInHierarchy)
-            .SelectMany(g => g.components.OfType<T>().ToList())
-            .Where(c => !c.destroyed && (!(c is Behaviour b) || b.enabled));
+        /// <summary>The enabled components of that type on active objects of the scene, as a list taken now.</summary>
+        internal static List<T> Live<T>() where T : Component
+        {
+            var live = new List<T>();
+            foreach (GameObject g in sceneObjects)
+            {
+                if (!g.activeInHierarchy)
+                    continue;
+                foreach (Component c in g.components)
+                    if (c is T t && !c.destroyed && (!(c is Behaviour b) || b.enabled))
+                        live.Add(t);
+            }
+            return live;
+        }
 
         internal static IEnumerable<GameObject> Subtree(GameObject g)
         {
@@ -181,7 +191,7 @@ namespace UnityEngine
 
         static void CallAll(string message)
         {
-            foreach (MonoBehaviour b in Live<MonoBehaviour>().ToList())
+            foreach (MonoBehaviour b in Live<MonoBehaviour>())
             {
                 if (b.started && b.isActiveAndEnabled && !b.destroyed)
                 {

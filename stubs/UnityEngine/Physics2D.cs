@@ -80,11 +80,11 @@ namespace UnityEngine
 
         internal static void Step(float dt)
         {
-            foreach (Rigidbody2D body in Engine.Live<Rigidbody2D>().ToList())
+            foreach (Rigidbody2D body in Engine.Live<Rigidbody2D>())
                 if (body.velocity.x != 0f || body.velocity.y != 0f)
                     body.transform.position += (Vector3)(body.velocity * dt);
 
-            var colliders = Engine.Live<Collider2D>().ToList();
+            var colliders = Engine.Live<Collider2D>();
             var roots = colliders.Select(c => c.transform.root).ToList();
             var now = new HashSet<(Collider2D, Collider2D)>();
             var entered = new List<(Collider2D, Collider2D)>();

@@ -2,5 +2,9 @@ using UnityEngine;
 
 public class Curtain : MonoBehaviour
 {
-    public void CurtainUpBtn() { }
+    // 뽑기를 가리는 커튼을 올림
+    public void CurtainUpBtn()
+    {
+        gameObject.SetActive(false);
+    }
 }

@@ -54,4 +54,203 @@ public class LancerController : MonoBehaviour
 
     public Vector3 startRespawnPoint;
     public Animator m_Animator;
+
+    GameObject hitBox;
+
+    void Awake()
+    {
+        m_Animator = GetComponent<Animator>();
+    }
+
+    // 활성화될 때마다 (생성, 부활, 웨이브 변경) 체력을 채우고 이동과 공격을 시작
+    void OnEnable()
+    {
+        if (isDead.Equals(true))
+        {
+            MenuController.instance.ResurrectionWindowClose();
+        }
+
+        isDead = false;
+        currentHp = maxHp;
+        moveState = true;
+        attackState = false;
+        attackCr = false;
+        targets.Clear();
+
+        StartCoroutine("Move");
+        StartCoroutine("Attack");
+    }
+
+    void Start()
+    {
+        currentHp = maxHp;
+    }
+
+    void Update()
+    {
+        hpSlider.maxValue = maxHp;
+        hpSlider.value = currentHp;
+    }
+
+    // 공격 모드: 사거리 안에 적이 없으면 오른쪽으로 걷는다
+    IEnumerator Move()
+    {
+        while (true)
+        {
+            bool walk = GameSystem.instance.isStart && moveState;
+
+            if (walk)
+            {
+                transform.Translate(Vector3.right * moveSpeed * Time.deltaTime);
+            }
+            m_Animator.SetBool("runCheck", walk);
+
+            yield return new WaitForFixedUpdate();
+        }
+    }
+
+    // 수비 모드: 수비 지점으로 돌아가 그 자리를 지킨다
+    IEnumerator DefenceMove()
+    {
+        while (true)
+        {
+            float pointX = StateMode.instance.defencePoint.position.x;
+
+            m_Animator.SetBool("runCheck", transform.position.x != pointX);
+            transform.position = new Vector3(Mathf.MoveTowards(transform.position.x, pointX, moveSpeed * Time.deltaTime), transform.position.y, transform.position.z);
+
+            yield return new WaitForFixedUpdate();
+        }
+    }
+
+    // 사거리 안에 적이 있는 동안 공격속도마다 공격 박스 (스킬 장착 시 스킬 박스) 를 잠깐 켠다
+    IEnumerator Attack()
+    {
+        if (hitBox != null)
+        {
+            hitBox.SetActive(false);
+        }
+
+        while (true)
+        {
+            targets.RemoveAll(target => target == null || !target.activeInHierarchy || target.GetComponent<EnemyController>().isDead);
+
+            moveState = targets.Count.Equals(0);
+            attackState = !moveState;
+            m_Animator.SetBool("attackCheck", attackState);
+
+            if (attackState)
+            {
+                attackCr = true;
+                hitBox = transform.Find(skill1State ? "LancerSkill" + SkillNum() : "LancerAttack").gameObject;
+                hitBox.SetActive(true);
+                currentHp = Mathf.Min(currentHp + hpAbsorption, maxHp);
+
+                yield return new WaitForSeconds(0.1f);
+
+                hitBox.SetActive(false);
+                attackCr = false;
+
+                yield return new WaitForSeconds(1f / attackSpeed - 0.1f);
+            }
+            else
+            {
+                yield return null;
+            }
+        }
+    }
+
+    int SkillNum()
+    {
+        if (SkillManager.instance.equipCheck2)
+        {
+            return 2;
+        }
+        if (SkillManager.instance.equipCheck3)
+        {
+            return 3;
+        }
+        return 1;
+    }
+
+    // 몸의 사거리 콜라이더에 들어온 적은 타겟, 적의 공격은 데미지
+    void OnTriggerEnter2D(Collider2D collision)
+    {
+        if (isDead.Equals(false))
+        {
+            switch (collision.gameObject.tag)
+            {
+                case "EnemyAttack":
+                    TakeDamage(collision.GetComponentInParent<EnemyController>().damage);
+                    break;
+                case "EnemySkill":
+                    EnemyController enemy = collision.GetComponentInParent<EnemyController>();
+
+                    if (collision.gameObject.name.EndsWith("Skill1"))
+                        TakeDamage(enemy.skillDamage1);
+                    else if (collision.gameObject.name.EndsWith("Skill2"))
+                        TakeDamage(enemy.skillDamage2);
+                    else if (collision.gameObject.name.EndsWith("Skill3"))
+                        TakeDamage(enemy.skillDamage3);
+                    break;
+                case "Tornado":
+                    TakeDamage(collision.GetComponent<SkillTornadoController>().damage);
+                    break;
+                case "Feather":
+                    TakeDamage(collision.GetComponent<FeatherAttack>().damage);
+
+                    Singleton<BulletObjectPool>.Instance.PushToPool(collision.GetComponent<FeatherAttack>().poolItemName, collision.gameObject);
+                    break;
+            }
+        }
+
+        AddTarget(collision.gameObject);
+    }
+
+    void OnTriggerStay2D(Collider2D collision)
+    {
+        AddTarget(collision.gameObject);
+    }
+
+    void OnTriggerExit2D(Collider2D collision)
+    {
+        targets.Remove(collision.gameObject);
+    }
+
+    void AddTarget(GameObject enemy)
+    {
+        if (enemy.CompareTag("Enemy") && targets.Count < targetNum && !targets.Contains(enemy) && enemy.GetComponent<EnemyController>().isDead.Equals(false))
+        {
+            targets.Add(enemy);
+        }
+    }
+
+    // 받는 데미지는 t_shootedDamage 만큼 줄어든다
+    void TakeDamage(int amount)
+    {
+        amount = Mathf.Max(amount - t_shootedDamage, 0);
+
+        FloatingTextController.CreatePlayerDamageFloatingText(amount.ToString(), transform);
+
+        currentHp -= amount;
+
+        if (currentHp <= 0)
+        {
+            Die();
+        }
+    }
+
+    // 죽으면 아이콘, 버튼, 부활 창, 부활 쿨타임, 카메라를 바꾸고 영웅을 끈다
+    void Die()
+    {
+        isDead = true;
+
+        CreateSoldierManager.instance.ChangeDieIcon();
+        StateMode.instance.DieBtnPosition();
+        MenuController.instance.ResurrectionWindowOpen();
+        ResurrectionCoolTime.instance.StartCoroutine("Count");
+        CameraHandler.instance.CameraAutoFalse();
+
+        gameObject.SetActive(false);
+    }
 }

@@ -2,6 +2,8 @@ using UnityEngine;
 
 public class MySoldierButton : MonoBehaviour
 {
+    public GameObject[] buttons;
+
     public static MySoldierButton instance;
 
     void Awake()
@@ -9,6 +11,19 @@ public class MySoldierButton : MonoBehaviour
         instance = this;
     }
 
-    public void ButtonOpen() { }
-    public void ButtonClose() { }
+    public void ButtonOpen()
+    {
+        for (int i = 0; i < buttons.Length; i++)
+        {
+            buttons[i].SetActive(true);
+        }
+    }
+
+    public void ButtonClose()
+    {
+        for (int i = 0; i < buttons.Length; i++)
+        {
+            buttons[i].SetActive(false);
+        }
+    }
 }

@@ -166,6 +166,9 @@ public class MenuController : MonoBehaviour
             gameStart = true;
             GameSystem.instance.Save();
             PlayerController.instance.Save();
+            Destroy(createSoldierManager.tempGameObject);
+            PlayerController.instance.CharacterLoad();
+            mySoldierManager.mySoldier.transform.position = mySoldierManager.respawnPoint.transform.position;
             GameSystem.instance.MonsterCR_Start();
             UpgradeImageChange.instance.ApplyUpgradeImage();
             StatTextReset();
