@@ -71,7 +71,8 @@ public static partial class SceneBuilder
         resurrection.defaultCount = 10f;
         Fill(resurrection);
 
-        UpgradeSystem upgrade = Add<UpgradeSystem>(Obj("UpgradeSystem", canvas));
+        UpgradeSystem upgrade = Add<UpgradeSystem>(Obj("UpgradeSystem", canvas, "UpgradeSystem"));
+        upgrade.atkInc_LV = upgrade.atkSpdInc_LV = upgrade.maxHpInc_LV = upgrade.moveInc_LV = 1;
         upgrade.upgradeBtns = Enumerable.Range(1, 4).Select(i => Obj("UpgradeBtn" + i, upgrade.transform)).ToList();
         Fill(upgrade);
         Fill(Add<UpgradeImageChange>(Obj("UpgradeImageChange", canvas)));
@@ -122,7 +123,7 @@ public static partial class SceneBuilder
         Fill(treasureManager);
         Fill(drop);
 
-        ItemCoolTimeController potion = Add<ItemCoolTimeController>(Obj("ItemCoolTimeController", canvas));
+        ItemCoolTimeController potion = Add<ItemCoolTimeController>(GameObject.Find("Menu").GetComponent<MenuController>().hpBtn);
         potion.defaultCount = 20f;
         potion.speed = 1f;
         Fill(potion);

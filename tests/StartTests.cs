@@ -42,7 +42,7 @@ public class StartTests : SceneTest
     }
 
     [Fact]
-    public void ReturningPlayerGetsWaveMoneyAndBowsBack()
+    public void ReturningPlayerGetsWaveMoneyAndBowsBackAndGoldIsSavedEveryTenSeconds()
     {
         StartBattle();
         PlayerController player = PlayerController.instance;
@@ -52,6 +52,7 @@ public class StartTests : SceneTest
         Run("CreateSoldierManager.CreateNormalBow", "CastleBowUpgrade.Atk_Inc_Btn");
         GameSystem.instance.currentWave = 4;
         GameSystem.instance.Save();
+        player.SetGoldText(1000);
         Run("wait 10.1");
 
         Restart();
@@ -59,7 +60,7 @@ public class StartTests : SceneTest
 
         Assert.Equal(4, GameSystem.instance.currentWave);
         Assert.Equal("Wave-4", Text("waveText"));
-        Assert.Equal("4,900", Text("GoldText"));
+        Assert.Equal("5,900", Text("GoldText"));
         Assert.Equal("40", Text("DiamondText"));
         Assert.Equal("25", Text("HonorText"));
         Assert.Equal(1, CreateSoldierManager.instance.castleBowCount);

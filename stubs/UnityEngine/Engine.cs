@@ -40,6 +40,7 @@ namespace UnityEngine
             FrameCount = 0;
             Time.time = 0f;
             loading = true;
+            System.Threading.SynchronizationContext.SetSynchronizationContext(MainThread);
         }
 
         /// <summary>Takes an object and its children out of the scene: a prefab, found by nothing until instantiated.</summary>
@@ -78,6 +79,7 @@ namespace UnityEngine
             ResumeCoroutines(true);
             Input.NextFrame();
             CallAll("Update");
+            MainThread.RunPosted();
             ResumeCoroutines(false);
             RunInvokes();
             foreach (Animator a in Live<Animator>())
@@ -260,6 +262,33 @@ namespace UnityEngine
                         f.SetValue(c, Array.CreateInstance(f.FieldType.GetElementType(), 0));
                     else if (f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>))
                         f.SetValue(c, Activator.CreateInstance(f.FieldType));
+                }
+            }
+        }
+
+        /// <summary>Unity's main-thread context: work posted to it (a task continuation scheduled with
+        /// TaskScheduler.FromCurrentSynchronizationContext) runs in the next frame, on the game's thread.</summary>
+        static readonly MainThreadContext MainThread = new MainThreadContext();
+
+        sealed class MainThreadContext : System.Threading.SynchronizationContext
+        {
+            readonly System.Collections.Concurrent.ConcurrentQueue<(System.Threading.SendOrPostCallback, object)> posted = new System.Collections.Concurrent.ConcurrentQueue<(System.Threading.SendOrPostCallback, object)>();
+
+            public override void Post(System.Threading.SendOrPostCallback d, object state) => posted.Enqueue((d, state));
+
+            public void RunPosted()
+            {
+                int count = posted.Count;
+                while (count-- > 0 && posted.TryDequeue(out var work))
+                {
+                    try
+                    {
+                        work.Item1(work.Item2);
+                    }
+                    catch (Exception e)
+                    {
+                        LogException(e);
+                    }
                 }
             }
         }

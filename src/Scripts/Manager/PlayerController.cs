@@ -193,11 +193,10 @@ public class PlayerController : MonoBehaviour
                 {
                     DataSnapshot snapshot = task.Result;
 
-                    for (int i = 0; i < snapshot.ChildrenCount; i++)
                     {
                         IDictionary dictUser = (IDictionary)snapshot.Value;
 
-                        if (dictUser[id] != null)
+                        if (dictUser != null && dictUser[ranId.ToString()] != null)
                         {
                             ranId = UnityEngine.Random.Range(1000000, 10000000);
 
@@ -213,7 +212,7 @@ public class PlayerController : MonoBehaviour
                         }                        
                     }
                 }
-            });
+            }, System.Threading.Tasks.TaskScheduler.FromCurrentSynchronizationContext());
         }
         else
         {
