@@ -30,20 +30,20 @@ public class AdsStoreCloudTests : SceneTest
     [Fact]
     public void GoldAdOpensAfterItsTimerAndTheUnityAdPaysWaveTimes200()
     {
-        Run("MenuController.PressStart", "wait 1", "GoldADController.AdGoldWindowOpen");
         GoldADController goldAd = GoldADController.instance;
-        Assert.Equal("0:28", Text("TimeText"));
+        Run("MenuController.PressStart", "wait 1", "GoldADController.AdGoldWindowOpen");
+        Assert.Equal("0:28", goldAd.TimeText.text);
         Assert.False(goldAd.AdGoldWindow.activeSelf);
 
         Run("wait 29", "GoldADController.AdGoldWindowOpen");
-        Assert.Equal("Get!", Text("TimeText"));
+        Assert.Equal("Get!", goldAd.TimeText.text);
         Assert.True(goldAd.AdGoldWindow.activeSelf);
         Assert.Equal("200", goldAd.GoldText.text);
 
         Run("RewardUnityAds.ShowRewardedAd 4", "wait 1");
         Assert.Equal("200", Text("GoldText"));
         Assert.False(goldAd.AdGoldWindow.activeSelf);
-        Assert.Equal("0:28", Text("TimeText"));
+        Assert.Equal("0:28", goldAd.TimeText.text);
         Assert.Equal(1, AchievementsManager.instance.adCount);
         Assert.Empty(Engine.Errors);
     }

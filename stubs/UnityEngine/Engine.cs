@@ -26,9 +26,11 @@ namespace UnityEngine
 
         public static int FrameCount { get; private set; }
 
-        /// <summary>Clears the scene and the clock; objects made until Play are the scene's, not yet awake.</summary>
+        /// <summary>Unloads the scene (OnDisable, OnDestroy) and clears the clock; objects made until Play are the scene's, not yet awake.</summary>
         public static void NewScene()
         {
+            foreach (GameObject g in sceneObjects.Where(g => g.transform.parent == null).ToList())
+                DestroyObject(g);
             sceneObjects.Clear();
             pendingStart.Clear();
             coroutines.Clear();

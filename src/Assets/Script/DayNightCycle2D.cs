@@ -5,7 +5,7 @@ public class DayNightCycle2D : MonoBehaviour
     public bool day;
     public float colorValue;
     // 낮 또는 밤이 지나는 시간 (초)
-    public float halfCycleTime = 60f;
+    public float halfCycleTime = 30f;
 
     void Update()
     {

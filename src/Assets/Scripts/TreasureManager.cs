@@ -175,6 +175,7 @@ public class TreasureManager : MonoBehaviour
         t_23_Text.text = "LV." + t_23_LV;
 
         CreateArrayTreasrueList();
+        Load();
     }
 
     // Save&Load
@@ -614,5 +615,6 @@ public class TreasureManager : MonoBehaviour
                 }
                 break;
         }
+        SkillManager.instance.ApplyEquipSkill();
     }
 }

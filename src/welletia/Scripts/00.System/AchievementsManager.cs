@@ -32,7 +32,7 @@ public class AchievementsManager : MonoBehaviour
         new int[] { 1, 10, 50 },
         new int[] { 10, 50, 100, 300, 500, 1000, 2000, 3000, 5000, 7000, 10000 },
         new int[] { 1, 10, 50, 100 },
-        new int[] { 5, 10, 15, 20, 25, 30, 35, 40, 45, 50, 55, 60, 65, 70, 75 }
+        new int[] { 2, 5, 10, 15, 20, 25, 30, 35, 40, 45, 50, 55, 60, 65, 70 }
     };
     // 종류마다 n번째 퀘스트의 명예 보상 = n * honorStep
     const int honorStep = 10;
