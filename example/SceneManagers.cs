@@ -113,6 +113,10 @@ public static partial class SceneBuilder
         Treasure[] treasures = Treasures(treasureWindow.transform);
         TreasureManager treasureManager = Add<TreasureManager>(treasureWindow);
         ItemDrop drop = Add<ItemDrop>(Obj("ItemDrop", canvas));
+        drop.itemDropWindow = Obj("itemDropWindow", drop.transform);
+        drop.itemImage = Add<Image>(Obj("itemImage", drop.itemDropWindow.transform));
+        drop.itemNameText = Label("itemNameText", drop.itemDropWindow.transform);
+        drop.itemInfoText = Label("itemInfoText", drop.itemDropWindow.transform);
         drop.normalPer = 30;
         drop.hardPer = 10;
         for (int i = 0; i < 23; i++)
