@@ -8,11 +8,6 @@ namespace UnityEngine.Advertisements
 
         public static void Initialize(string gameId)
         {
-            Initialize(gameId, false);
-        }
-
-        public static void Initialize(string gameId, bool testMode)
-        {
             initialized = true;
         }
 
@@ -23,12 +18,7 @@ namespace UnityEngine.Advertisements
 
         public static void Show(string placementId, ShowOptions showOptions)
         {
-            ShowResult result = initialized ? ShowResult.Finished : ShowResult.Failed;
-
-            if (showOptions != null && showOptions.resultCallback != null)
-            {
-                showOptions.resultCallback(result);
-            }
+            showOptions.resultCallback(ShowResult.Finished);
         }
     }
 }

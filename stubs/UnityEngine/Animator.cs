@@ -41,10 +41,6 @@ namespace UnityEngine
     public struct AnimatorStateInfo
     {
         public float length;
-        public float normalizedTime;
-        public string clipName;
-
-        public bool IsName(string n) => clipName == n;
     }
 
     public class Animator : Behaviour
@@ -54,7 +50,6 @@ namespace UnityEngine
 
         [NonSerialized] readonly Dictionary<string, float> floats = new Dictionary<string, float>();
         [NonSerialized] readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
-        [NonSerialized] readonly Dictionary<string, int> ints = new Dictionary<string, int>();
         [NonSerialized] readonly HashSet<string> triggers = new HashSet<string>();
         [NonSerialized] readonly Dictionary<AnimationClip, float> playing = new Dictionary<AnimationClip, float>();
         [NonSerialized] readonly List<(GameObject box, float offTime)> openBoxes = new List<(GameObject, float)>();
@@ -63,11 +58,7 @@ namespace UnityEngine
         public void SetBool(string n, bool value) => bools[n] = value;
         public bool GetBool(string n) => bools.TryGetValue(n, out bool v) && v;
         public void SetFloat(string n, float value) => floats[n] = value;
-        public float GetFloat(string n) => floats.TryGetValue(n, out float v) ? v : 0f;
-        public void SetInteger(string n, int value) => ints[n] = value;
-        public int GetInteger(string n) => ints.TryGetValue(n, out int v) ? v : 0;
         public void SetTrigger(string n) => triggers.Add(n);
-        public void ResetTrigger(string n) => triggers.Remove(n);
 
         float SpeedOf(AnimationClip clip)
         {
@@ -83,8 +74,7 @@ namespace UnityEngine
             AnimationClip clip = clips.FirstOrDefault(c => GetBool(c.boolParameter));
             if (clip == null)
                 return new AnimatorStateInfo { length = 1f };
-            playing.TryGetValue(clip, out float t);
-            return new AnimatorStateInfo { length = clip.length / SpeedOf(clip), normalizedTime = t / clip.length, clipName = clip.name };
+            return new AnimatorStateInfo { length = clip.length / SpeedOf(clip) };
         }
 
         internal void Advance(float dt)

@@ -24,7 +24,7 @@ namespace UnityEngine
         /// <summary>Exceptions thrown by the game's scripts, logged as Unity logs them; the loop goes on.</summary>
         public static readonly List<Exception> Errors = new List<Exception>();
 
-        public static int FrameCount { get; private set; }
+        static int frameCount;
 
         /// <summary>Unloads the scene (OnDisable, OnDestroy) and clears the clock; objects made until Play are the scene's, not yet awake.</summary>
         public static void NewScene()
@@ -39,7 +39,7 @@ namespace UnityEngine
             Errors.Clear();
             Physics2D.Reset();
             Input.Reset();
-            FrameCount = 0;
+            frameCount = 0;
             Time.time = 0f;
             loading = true;
             System.Threading.SynchronizationContext.SetSynchronizationContext(MainThread);
@@ -73,8 +73,8 @@ namespace UnityEngine
         /// <summary>One frame: Start, physics and triggers, Update, coroutines, Invoke, animators, LateUpdate, Destroy.</summary>
         public static void Step()
         {
-            FrameCount++;
-            Time.time = (float)(FrameCount * (double)StepSeconds);
+            frameCount++;
+            Time.time = (float)(frameCount * (double)StepSeconds);
             Time.deltaTime = StepSeconds;
             RunStarts();
             Physics2D.Step(StepSeconds);
@@ -306,7 +306,7 @@ namespace UnityEngine
                 Debug.LogError($"Coroutine '{methodName}' couldn't be started because the game object '{owner.name}' is inactive!");
                 return null;
             }
-            var co = new Coroutine { owner = owner, routine = routine, methodName = methodName };
+            var co = new Coroutine { owner = owner, methodName = methodName };
             co.stack.Push(routine);
             coroutines.Add(co);
             Advance(co);
@@ -344,7 +344,7 @@ namespace UnityEngine
                         co.done = true;
                     continue;
                 }
-                co.waitFrame = FrameCount;
+                co.waitFrame = frameCount;
                 co.waitFor = top.Current;
                 switch (top.Current)
                 {
@@ -369,7 +369,7 @@ namespace UnityEngine
         {
             foreach (Coroutine co in coroutines.ToList())
             {
-                if (co.done || co.owner.destroyed || co.waitFrame >= FrameCount)
+                if (co.done || co.owner.destroyed || co.waitFrame >= frameCount)
                     continue;
                 bool ready = co.waitFor switch
                 {
@@ -387,9 +387,7 @@ namespace UnityEngine
 
         internal static void Invoke(MonoBehaviour owner, string method, float delay) => invokes.Add((owner, method, Time.time + delay));
 
-        internal static void CancelInvoke(MonoBehaviour owner, string method) => invokes.RemoveAll(i => i.owner == owner && (method == null || i.method == method));
-
-        internal static bool IsInvoking(MonoBehaviour owner, string method) => invokes.Any(i => i.owner == owner && i.method == method);
+        internal static void CancelInvoke(MonoBehaviour owner) => invokes.RemoveAll(i => i.owner == owner);
 
         static void RunInvokes()
         {
@@ -451,7 +449,7 @@ namespace UnityEngine
                 if (b.awoken)
                     CallMessage(b, "OnDestroy", null);
                 StopCoroutines(co => co.owner == b);
-                CancelInvoke(b, null);
+                CancelInvoke(b);
             }
             c.destroyed = true;
             if (!(c is Transform))

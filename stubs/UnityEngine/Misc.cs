@@ -15,28 +15,19 @@ namespace UnityEngine
     {
         public static float time { get; internal set; }
         public static float deltaTime { get; internal set; } = Engine.StepSeconds;
-        public static float fixedDeltaTime => Engine.StepSeconds;
-        public static float timeScale = 1f;
-        public static int frameCount => Engine.FrameCount;
     }
 
     public static class Debug
     {
         public static void Log(object message) => Console.Error.WriteLine(message);
-        public static void LogWarning(object message) => Console.Error.WriteLine("Warning: " + message);
         public static void LogError(object message) => Console.Error.WriteLine("Error: " + message);
     }
 
     public enum RuntimePlatform
     {
-        OSXEditor = 0,
         OSXPlayer = 1,
-        WindowsPlayer = 2,
-        WindowsEditor = 7,
         IPhonePlayer = 8,
-        Android = 11,
-        LinuxPlayer = 13,
-        LinuxEditor = 16
+        LinuxPlayer = 13
     }
 
     public static class Application
@@ -123,7 +114,7 @@ namespace UnityEngine
             bool first = true;
             foreach (FieldInfo f in obj.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
             {
-                if (!f.IsPublic && !f.IsDefined(typeof(SerializeField), true) || f.IsNotSerialized)
+                if (!f.IsPublic && !f.IsDefined(typeof(SerializeField), true) || f.IsDefined(typeof(NonSerializedAttribute)))
                     continue;
                 if (!first)
                     sb.Append(',');
@@ -162,7 +153,6 @@ namespace UnityEngine
     public sealed class Coroutine : YieldInstruction
     {
         internal MonoBehaviour owner;
-        internal IEnumerator routine;
         internal string methodName;
         internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         internal bool done;
@@ -183,7 +173,6 @@ namespace UnityEngine.Rendering
 {
     public class SortingGroup : UnityEngine.Behaviour
     {
-        public int sortingOrder;
     }
 }
 

@@ -56,24 +56,6 @@ namespace UnityEngine
             return (T)map[original];
         }
 
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-        {
-            T copy = Instantiate(original, null);
-            Transform t = copy is Component c ? c.transform : ((GameObject)(Object)copy).transform;
-            t.position = position;
-            t.rotation = rotation;
-            return copy;
-        }
-
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
-        {
-            T copy = Instantiate(original, parent);
-            Transform t = copy is Component c ? c.transform : ((GameObject)(Object)copy).transform;
-            t.position = position;
-            t.rotation = rotation;
-            return copy;
-        }
-
         public static void Destroy(Object obj) => Destroy(obj, 0f);
 
         public static void Destroy(Object obj, float t)
@@ -82,8 +64,6 @@ namespace UnityEngine
                 return;
             Engine.QueueDestroy(obj, t);
         }
-
-        public static void DontDestroyOnLoad(Object target) { }
 
         public static T FindObjectOfType<T>() where T : Object => FindObjectsOfType<T>().FirstOrDefault();
 
@@ -151,7 +131,7 @@ namespace UnityEngine
 
         public static bool IsSerialized(FieldInfo f)
         {
-            if (f.IsStatic || f.IsNotSerialized || f.IsInitOnly)
+            if (f.IsStatic || f.IsDefined(typeof(NonSerializedAttribute)) || f.IsInitOnly)
                 return false;
             if (f.DeclaringType.Assembly == typeof(Object).Assembly)
                 return true;
@@ -180,7 +160,7 @@ namespace UnityEngine
                     return newList;
             }
             Type type = value.GetType();
-            if (!type.IsValueType && type.IsSerializable && type.Assembly != typeof(Object).Assembly && !(value is Delegate))
+            if (!type.IsValueType && type.IsDefined(typeof(SerializableAttribute), false) && type.Assembly != typeof(Object).Assembly && !(value is Delegate))
             {
                 object copy = Activator.CreateInstance(type, true);
                 CopyFields(value, copy, map);

@@ -8,10 +8,7 @@ namespace UnityEngine
 {
     public class Collider2D : Behaviour
     {
-        public bool isTrigger;
         public Vector2 offset;
-
-        public Rigidbody2D attachedRigidbody => GetComponentInParent<Rigidbody2D>();
 
         internal Vector2 Center
         {
@@ -26,7 +23,7 @@ namespace UnityEngine
 
     public class BoxCollider2D : Collider2D
     {
-        public Vector2 size = Vector2.one;
+        public Vector2 size = new Vector2(1f, 1f);
 
         internal Vector2 HalfSize
         {
@@ -52,24 +49,10 @@ namespace UnityEngine
         }
     }
 
-    public enum RigidbodyType2D
-    {
-        Dynamic,
-        Kinematic,
-        Static
-    }
-
     public class Rigidbody2D : Component
     {
         public bool isKinematic;
         public Vector2 velocity;
-        public float gravityScale = 1f;
-
-        public RigidbodyType2D bodyType
-        {
-            get => isKinematic ? RigidbodyType2D.Kinematic : RigidbodyType2D.Dynamic;
-            set => isKinematic = value != RigidbodyType2D.Dynamic;
-        }
     }
 
     public static class Physics2D

@@ -1,5 +1,5 @@
 // Stand-in for Unity's rendering and UI components as the game uses them: they hold their values (what the screen
-// would show) and draw nothing. UnityEngine.UI: Text, Image, Slider, Button.
+// would show) and draw nothing. UnityEngine.UI: Text, Image, Slider.
 using System;
 using System.Collections.Generic;
 
@@ -20,7 +20,6 @@ namespace UnityEngine
         public Sprite sprite;
         public Color color = Color.white;
         public bool flipX;
-        public bool flipY;
     }
 
     public class ParticleSystem : Component
@@ -29,7 +28,6 @@ namespace UnityEngine
         [NonSerialized] public bool isPlaying;
 
         public void Play() => isPlaying = true;
-        public void Stop() => isPlaying = false;
     }
 
     public class Camera : Behaviour
@@ -65,13 +63,6 @@ namespace UnityEngine.UI
     public class Text : Graphic
     {
         public string text = string.Empty;
-        public int fontSize = 14;
-    }
-
-    public enum ImageType
-    {
-        Simple,
-        Filled
     }
 
     public class Image : Graphic
@@ -102,10 +93,5 @@ namespace UnityEngine.UI
             get => sliderValue;
             set => sliderValue = Mathf.Clamp(value, minValue, max);
         }
-    }
-
-    public class Button : Behaviour
-    {
-        public bool interactable = true;
     }
 }
