@@ -180,32 +180,12 @@ public class SkillManager : MonoBehaviour
         int idx = (PlayerController.instance.player.layer - 10) * 3 + num - 1;
         bool use = num != 0 && hasCheck[idx];
 
-        switch (PlayerController.instance.player.layer)
+        HeroController[] heroes = { MySoldierManager.instance.swordController, MySoldierManager.instance.lancerController, MySoldierManager.instance.longBowController };
+        HeroController hero = heroes[PlayerController.instance.player.layer - 10];
+        if (hero != null)
         {
-            case 10:
-                SwordController swordController = MySoldierManager.instance.swordController;
-                if (swordController != null)
-                {
-                    swordController.skill1State = use;
-                    swordController.skillDamage = use ? swordController.damage * (num + 1 + lv[idx]) : 0;
-                }
-                break;
-            case 11:
-                LancerController lancerController = MySoldierManager.instance.lancerController;
-                if (lancerController != null)
-                {
-                    lancerController.skill1State = use;
-                    lancerController.skillDamage = use ? lancerController.damage * (num + 1 + lv[idx]) : 0;
-                }
-                break;
-            case 12:
-                LongBowController longBowController = MySoldierManager.instance.longBowController;
-                if (longBowController != null)
-                {
-                    longBowController.skill1State = use;
-                    longBowController.skillDamage = use ? longBowController.damage * (num + 1 + lv[idx]) : 0;
-                }
-                break;
+            hero.skill1State = use;
+            hero.skillDamage = use ? hero.damage * (num + 1 + lv[idx]) : 0;
         }
     }
 
