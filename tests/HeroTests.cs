@@ -57,7 +57,7 @@ public class HeroTests : SceneTest
             Run("wait 1");
         Assert.Equal(2, GameSystem.instance.currentWave);
         bool keyDropped = KeyManager.instance.lionKey_Easy_Num + KeyManager.instance.gorillaKey_Easy_Num == keys + 1;
-        Assert.True(keyDropped || ItemDrop.instance.itemNameText.text == "클리어!");
+        Assert.True(keyDropped || ItemDrop.instance.itemNameText.text == "클리어!" && ItemDrop.instance.itemInfoText.text == "23 골드 획득!");
 
         PlayerController.instance.TakeDamage(1000);
         Run("wait 1");

@@ -556,7 +556,7 @@ public class ItemDrop : MonoBehaviour {
             case 0:
                  itemImage.GetComponent<Image>().sprite = gold;
                 itemNameText.text = "클리어!";
-                itemInfoText.text = GameSystem.instance.currentWave*26 + " 골드 획득!";
+                itemInfoText.text = GameSystem.instance.currentWave*23 + " 골드 획득!";
                 PlayerController.instance.SetGoldText(GameSystem.instance.currentWave * 23);
                 PlayerController.instance.Save();
                 break;
