@@ -148,6 +148,7 @@ public class CreateSoldierManager : MonoBehaviour
 
 
         ApplyCharacterListHasCheck();
+        Load();
     }
 
 

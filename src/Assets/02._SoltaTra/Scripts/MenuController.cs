@@ -113,7 +113,6 @@ public class MenuController : MonoBehaviour
 
             MySoldierButton.instance.ButtonOpen();
             PlayerController.instance.CharacterLoad();
-            CreateSoldierManager.instance.Load();
             SkillManager.instance.Load();
             SkillManager.instance.ViewSkill();
             TreasureManager.instance.Load();
