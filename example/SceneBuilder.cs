@@ -68,8 +68,8 @@ public static partial class SceneBuilder
         player.recoveryAmount = 5;
         player.recoveryCount = 5;
         player.goldText = Label("GoldText", canvas);
-        player.diamondText = Label("DiamondText", canvas);
-        player.honorText = Label("HonorText", canvas);
+        player.diamondText = Label("DiamondText", canvas, "0");
+        player.honorText = Label("HonorText", canvas, "0");
         player.tempID = Label("IDText", canvas);
         player.hpSlider = Add<Slider>(Obj("PlayerHpSlider", canvas));
         Fill(player, "player");
