@@ -44,6 +44,7 @@ public class HeroTests : SceneTest
     public void HeroKillsWaveOneBreaksTheCastleAndTheFallenPlayerCastleBringsTheWaveDown()
     {
         StartBattle();
+        Assert.Equal(("+7", 165), (Text("RecoveryText"), PlayerController.instance.maxHp));
         Run("wait 1");
         Assert.Same(MySoldierManager.instance.mySoldiersTr, Hero.transform.parent);
         Assert.Same(Sword, Object.FindObjectsOfType<SwordController>().Single());
@@ -123,7 +124,9 @@ public class HeroTests : SceneTest
         Assert.Equal(2.5f, Sword.moveSpeed, 3);
 
         Restart();
-        Run("MenuController.PressStart", "wait 1");
+        Run("MenuController.PressStart");
+        Assert.Equal(180, Sword.currentHp);
+        Run("wait 1");
         Assert.Equal("OneSwordNormal(Clone)", Hero.name);
         Assert.True(GameSystem.instance.isStart);
         Assert.Equal((14, 0.82f, 180, 20), (Sword.damage, Sword.attackSpeed, Sword.maxHp, Sword.moveInc_LV));

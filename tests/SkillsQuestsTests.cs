@@ -39,10 +39,17 @@ public class SkillsQuestsTests : SceneTest
         Assert.True(SkillManager.instance.skillEquips[1].highLighted.activeSelf);
         Assert.Equal("LV.0", SkillManager.instance.skillEquips[1].skill_LV_text.text);
 
-        bool struck = false;
-        for (int i = 0; i < 20 && !struck; i++)
-            struck = Run("wait 1", "texts").Contains("FloatingText: " + Hero(kind).skillDamage + "\n");
-        Assert.True(struck);
+        bool Strikes()
+        {
+            bool struck = false;
+            for (int i = 0; i < 20 && !struck; i++)
+                struck = Run("wait 1", "texts").Contains("FloatingText: " + Hero(kind).skillDamage + "\n");
+            return struck;
+        }
+        Assert.True(Strikes());
+        // 웨이브가 바뀌어도 (성이 무너져 웨이브가 내려가도) 장착한 스킬로 친다
+        PlayerController.instance.TakeDamage(100000);
+        Assert.True(Strikes());
 
         // 공격력 강화와 이어하기 뒤에도 스킬 데미지는 지금 공격력 x (2 + 2번 스킬 + LV 0)
         int damage = Hero(kind).damage;
@@ -52,6 +59,7 @@ public class SkillsQuestsTests : SceneTest
         Restart();
         Run("MenuController.PressStart");
         Assert.True(Hero(kind).damage > damage);
+        Assert.True(Strikes());
         Assert.Equal(3 * Hero(kind).damage, Hero(kind).skillDamage);
 
         Run("MenuController.ReincarnationBtn");

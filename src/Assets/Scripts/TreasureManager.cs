@@ -615,6 +615,5 @@ public class TreasureManager : MonoBehaviour
                 }
                 break;
         }
-        SkillManager.instance.ApplyEquipSkill();
     }
 }

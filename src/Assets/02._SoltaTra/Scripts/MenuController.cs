@@ -168,6 +168,7 @@ public class MenuController : MonoBehaviour
             Destroy(createSoldierManager.tempGameObject);
             PlayerController.instance.CharacterLoad();
             mySoldierManager.mySoldier.transform.position = mySoldierManager.respawnPoint.transform.position;
+            UpgradeSystem.instance.ShowStat(PlayerController.instance.player.layer);
             GameSystem.instance.MonsterCR_Start();
             UpgradeImageChange.instance.ApplyUpgradeImage();
             StatTextReset();
