@@ -370,6 +370,7 @@ public class CreateSoldierManager : MonoBehaviour
         {
             castleBow.transform.position = mySoldierManager.rangeRespawnPoint[i].transform.position;
             Instantiate(castleBow);
+            mySoldierManager.rangeRespawnPoint[i].GetComponent<RespawnCheck>().check = false;
         }
 
         if(castleBowCount.Equals(1))
@@ -648,7 +649,6 @@ public class CreateSoldierManager : MonoBehaviour
                         tempGameObject.GetComponent<Rigidbody2D>().isKinematic = true;
                         mySoldierManager.currentSoldierNum++;
 
-                        InfoTextController.instance.Text("더 이상 생성할 수 없습니다.");
                         statInfoText.text = "소드마스터";
                         SwordDefaultStat(swordController_M);
                     }
