@@ -93,6 +93,10 @@ public class CastleUnitsTests : SceneTest
         Assert.Equal("1/1", Text("castleMusket_Num_Text"));
         foreach (string tag in new[] { "CastleBow", "CastleWizardT", "CastleWizardF", "CastleMusket" })
             Assert.NotEmpty(GameObject.FindGameObjectsWithTag(tag));
+
+        PlayerController.instance.SetGoldText(800);
+        Run("CreateSoldierManager.CreateNormalBow");
+        Assert.Equal(3, GameObject.FindGameObjectsWithTag("CastleBow").Select(b => b.transform.position).Distinct().Count());
     }
 
     [Fact]
@@ -122,6 +126,8 @@ public class CastleUnitsTests : SceneTest
         Assert.Equal("35", Text("payback"));
 
         Run("MenuController.ReincarnationBtn");
+        Assert.Equal((4, 4), (Object.FindObjectOfType<CastleBowController>().damage, Object.FindObjectOfType<CastleMusketController>().damage));
+        Assert.Equal(new[] { 6, 10 }, Object.FindObjectsOfType<CastleWizardController>().Select(w => w.damage).OrderBy(d => d));
         Restart();
 
         Assert.Equal(35, PlayerController.instance.honor);
@@ -137,22 +143,22 @@ public class CastleUnitsTests : SceneTest
         PlayerController castle = PlayerController.instance;
         SwordController hero = MySoldierManager.instance.swordController;
         Run("wait 0.1");
-        castle.TakeDamage(40);
-        hero.currentHp -= 40;
+        castle.TakeDamage(80);
+        hero.currentHp -= 80;
 
         Run("ItemCoolTimeController.PlayerHP_Btn", "wait 0.1");
         Assert.True((hero.transform.position + new Vector3(0f, 0.3f, 0f) - Object.FindObjectOfType<HealController>().transform.position).magnitude < 0.1f);
         Run("wait 5", "ItemCoolTimeController.PlayerHP_Btn");
 
-        Assert.Equal(85, castle.currentHp);
-        Assert.Equal(hero.maxHp - 15, hero.currentHp);
+        Assert.Equal(120, castle.currentHp);
+        Assert.Equal(hero.maxHp - 45, hero.currentHp);
         Assert.Null(Object.FindObjectOfType<HealController>());
         Assert.Equal("아직 준비 되지 않았습니다.", Text("infoText"));
 
         Run("wait 15.5");
         int hp = castle.currentHp;
         Run("ItemCoolTimeController.PlayerHP_Btn");
-        Assert.Equal(hp + 5, castle.currentHp);
+        Assert.Equal(hp + 7, castle.currentHp);
     }
 
     [Fact]

@@ -8,11 +8,6 @@ public class RespawnCheck : MonoBehaviour
     void Awake()
     {
         instance = this;
-	}
-
-    // Start is called before the first frame update
-    void Start()
-    {
         check = true;
-    }
+	}
 }

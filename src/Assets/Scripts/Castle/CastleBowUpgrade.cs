@@ -111,6 +111,12 @@ public class CastleBowUpgrade : MonoBehaviour
             req_bowAtk_honor = bowAttack_LV * 5;
             req_Honor_Atk_Inc_Text.text = string.Empty + string.Format("{0:n0}", req_bowAtk_honor);
             Save();
+
+            GameObject[] Bows = GameObject.FindGameObjectsWithTag("CastleBow");
+            for (int i = 0; i < Bows.Length; i++)
+            {
+                Bows[i].GetComponent<CastleBowController>().ApplyStat();
+            }
         }
     }
 

@@ -88,6 +88,7 @@ public class CastleMusketUpgrade : MonoBehaviour
         if (File.Exists(Application.persistentDataPath + "/CastleMusketUpgrade.xml"))
         {
             musket_Attack_LV = 1;
+            ApplyStat();
             ShowText();
             Save();
         }

@@ -88,6 +88,7 @@ public class CastleWizardFUpgrade : MonoBehaviour
         if (File.Exists(Application.persistentDataPath + "/CastleWizardFUpgrade.xml"))
         {
             wizard_f_Attack_LV = 1;
+            ApplyStat();
             ShowText();
             Save();
         }

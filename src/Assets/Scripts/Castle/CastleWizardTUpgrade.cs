@@ -88,6 +88,7 @@ public class CastleWizardTUpgrade : MonoBehaviour
         if (File.Exists(Application.persistentDataPath + "/CastleWizardTUpgrade.xml"))
         {
             wizard_t_Attack_LV = 1;
+            ApplyStat();
             ShowText();
             Save();
         }
