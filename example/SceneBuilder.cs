@@ -51,7 +51,7 @@ public static partial class SceneBuilder
         Add<Camera>(camera);
         CameraHandler handler = Add<CameraHandler>(camera);
         handler.panSpeed = 10f;
-        Fill(handler, "temp");
+        Fill(handler, "temp", "cameraAutoTrue_Btn", "cameraAutoFalse_Btn");
 
         Fill(Add<DayNightCycle2D>(Obj("DayNightSystem", null, "DayNightSystem")));
     }

@@ -10,6 +10,7 @@ public static partial class SceneBuilder
         int rating = name.EndsWith("Normal") ? 0 : name.EndsWith("Expert") ? 1 : 2;
         GameObject hero = Obj(name, null, "Untagged", 10 + kind, -6f, -2f);
         Add<SpriteRenderer>(hero);
+        Add<ColorEffect>(hero).dayColor = new Color(0.5f, 0.5f, 0.7f);
         Add<Rigidbody2D>(hero);
         Add<Animator>(hero).clips.AddRange(new[]
         {

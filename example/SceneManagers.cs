@@ -132,8 +132,13 @@ public static partial class SceneBuilder
         potion.speed = 1f;
         Fill(potion);
         Fill(Add<InfoTextController>(Obj("InfoTextController", canvas)));
-        GoldADController goldAd = Add<GoldADController>(Obj("GoldADController", canvas));
+        // The gold-ad button holds its script and its countdown text; it counts only while shown.
+        GameObject goldAdButton = Obj("GoldAd", canvas);
+        GoldADController goldAd = Add<GoldADController>(goldAdButton);
         goldAd.defaultCount = 30f;
+        goldAd.GoldAd = goldAdButton;
+        goldAd.AdGoldWindow = Obj("AdGoldWindow", canvas);
+        goldAd.GoldText = Label("GoldText", goldAd.AdGoldWindow.transform);
         Fill(goldAd);
 
         Fill(Add<CastleBowUpgrade>(Obj("CastleBowUpgrade", canvas)));
@@ -163,6 +168,10 @@ public static partial class SceneBuilder
         Add<Animator>(menuObject);
         MenuController menu = Add<MenuController>(menuObject);
         Fill(menu);
+        // The camera buttons are the menu's: CameraHandler turns the same two on and off.
+        CameraHandler cameraHandler = Camera.main.GetComponent<CameraHandler>();
+        cameraHandler.cameraAutoTrue_Btn = menu.camera_T;
+        cameraHandler.cameraAutoFalse_Btn = menu.camera_F;
         // The windows that MenuController slides in and out start outside the screen.
         menu.menu_r.transform.localPosition = new Vector3(3024f, -35f, -61.4f);
         menu.menu_t.transform.localPosition = new Vector3(2081f, 74f, -61.4f);

@@ -31,7 +31,9 @@ public class AdsStoreCloudTests : SceneTest
     public void GoldAdOpensAfterItsTimerAndTheUnityAdPaysWaveTimes200()
     {
         GoldADController goldAd = GoldADController.instance;
-        Run("MenuController.PressStart", "wait 1", "GoldADController.AdGoldWindowOpen");
+        Run("MenuController.PressStart", "wait 30");
+        Assert.False(goldAd.GoldAd.activeSelf);
+        Run("CreateSoldierManager.CreateSoldierBtn", "MenuController.GameStart", "wait 1", "GoldADController.AdGoldWindowOpen");
         Assert.Equal("0:28", goldAd.TimeText.text);
         Assert.False(goldAd.AdGoldWindow.activeSelf);
 
@@ -40,8 +42,10 @@ public class AdsStoreCloudTests : SceneTest
         Assert.True(goldAd.AdGoldWindow.activeSelf);
         Assert.Equal("200", goldAd.GoldText.text);
 
-        Run("RewardUnityAds.ShowRewardedAd 4", "wait 1");
-        Assert.Equal("200", Text("GoldText"));
+        int gold = PlayerController.instance.gold;
+        Run("RewardUnityAds.ShowRewardedAd 4");
+        Assert.Equal((gold + 200).ToString(), Text("GoldText"));
+        Run("wait 1");
         Assert.False(goldAd.AdGoldWindow.activeSelf);
         Assert.Equal("0:28", goldAd.TimeText.text);
         Assert.Equal(1, AchievementsManager.instance.adCount);

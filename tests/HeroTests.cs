@@ -166,6 +166,7 @@ public class HeroTests : SceneTest
         Assert.InRange(camera.position.x, Mathf.Max(HeroX - 2f, CameraHandler.instance.minDis + 0.5f), HeroX);
 
         Run("CameraHandler.CameraAutoFalse", "wait 2");
+        Assert.Equal((true, false), (MenuController.instance.camera_T.activeSelf, MenuController.instance.camera_F.activeSelf));
         float x = camera.position.x;
         Assert.True(HeroX > x + 1f);
         Run("drag -0.1");

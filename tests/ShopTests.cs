@@ -93,13 +93,14 @@ public class ShopTests : SceneTest
     [Fact]
     public void NightFallsAndLiftsAndTheCastleBowsTintFollows()
     {
-        Run("MenuController.PressStart");
+        StartBattle();
         PlayerController.instance.SetGoldText(100);
         Run("CreateSoldierManager.CreateNormalBow", "wait 15");
         DayNightCycle2D cycle = GameObject.FindGameObjectWithTag("DayNightSystem").GetComponent<DayNightCycle2D>();
         CastleBowController bow = Object.FindObjectOfType<CastleBowController>();
         Assert.False(cycle.day);
         Assert.Equal(Color.Lerp(Color.white, bow.dayColor, 0.5f).b, bow.soldier.color.b, 0.02);
+        Assert.Equal(bow.soldier.color.b, MySoldierManager.instance.mySoldier.GetComponent<SpriteRenderer>().color.b, 0.02);
 
         Run("wait 15.5");
         Assert.True(cycle.day);
