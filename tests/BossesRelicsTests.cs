@@ -11,7 +11,7 @@ public class BossesRelicsTests : SceneTest
 
     static EnemyController Boss => UnityEngine.Object.FindObjectsOfType<EnemyController>().FirstOrDefault(e => e.bossType);
 
-    static dynamic Hero => MySoldierManager.instance.mySoldier.GetComponents<MonoBehaviour>()[0];
+    static HeroController Hero => MySoldierManager.instance.mySoldier.GetComponent<HeroController>();
 
     static string[] Keys => new[] { "lion", "gorilla" }.SelectMany(k => new[] { "Easy", "Normal", "Hard" }.Select(d => Text(k + "Key_" + d + "_Num_Text"))).ToArray();
 
