@@ -21,24 +21,6 @@ namespace Firebase.Database
             get { return ToValue(node); }
         }
 
-        public long ChildrenCount
-        {
-            get
-            {
-                if (node is JsonObject obj)
-                {
-                    return obj.Count;
-                }
-
-                if (node is JsonArray array)
-                {
-                    return array.Count;
-                }
-
-                return 0;
-            }
-        }
-
         private static object ToValue(JsonNode node)
         {
             if (node == null)

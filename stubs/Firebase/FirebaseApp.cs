@@ -1,14 +1,9 @@
-// Stand-in for Firebase (Firebase): the app object; it only keeps the editor settings given to it.
+// Stand-in for Firebase (Firebase): the app object that the editor settings are given to.
 namespace Firebase
 {
     public class FirebaseApp
     {
         private static readonly FirebaseApp defaultInstance = new FirebaseApp();
-
-        internal string editorDatabaseUrl;
-        internal string editorP12FileName;
-        internal string editorServiceAccountEmail;
-        internal string editorP12Password;
 
         private FirebaseApp()
         {

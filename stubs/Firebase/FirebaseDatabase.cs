@@ -84,19 +84,11 @@ namespace Firebase.Database
                         parent = child;
                     }
 
-                    // As in Firebase, writing null removes the node.
-                    if (value == null)
-                    {
-                        parent.Remove(path[path.Length - 1]);
-                    }
-                    else
-                    {
-                        parent[path[path.Length - 1]] = value;
-                    }
+                    parent[path[path.Length - 1]] = value;
                 }
 
                 Directory.CreateDirectory(Path.GetDirectoryName(FilePath));
-                File.WriteAllText(FilePath, root == null ? "null" : root.ToJsonString(new JsonSerializerOptions { WriteIndented = true }));
+                File.WriteAllText(FilePath, root.ToJsonString(new JsonSerializerOptions { WriteIndented = true }));
             }
         }
 

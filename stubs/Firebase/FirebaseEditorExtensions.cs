@@ -1,5 +1,5 @@
-// Stand-in for Firebase's editor settings (Firebase.Unity.Editor): the values are kept on the app and
-// not used, as the database here is a local file.
+// Stand-in for Firebase's editor settings (Firebase.Unity.Editor): the settings are taken and not used,
+// as the database here is a local file.
 using Firebase;
 
 namespace Firebase.Unity.Editor
@@ -8,22 +8,18 @@ namespace Firebase.Unity.Editor
     {
         public static void SetEditorDatabaseUrl(this FirebaseApp app, string databaseUrl)
         {
-            app.editorDatabaseUrl = databaseUrl;
         }
 
         public static void SetEditorP12FileName(this FirebaseApp app, string p12FileName)
         {
-            app.editorP12FileName = p12FileName;
         }
 
         public static void SetEditorServiceAccountEmail(this FirebaseApp app, string email)
         {
-            app.editorServiceAccountEmail = email;
         }
 
         public static void SetEditorP12Password(this FirebaseApp app, string password)
         {
-            app.editorP12Password = password;
         }
     }
 }

@@ -35,12 +35,6 @@ namespace UnityEngine
         public void SendMessage(string methodName, object value) => go.SendMessage(methodName, value);
     }
 
-    public enum Space
-    {
-        World,
-        Self
-    }
-
     /// <summary>Position, rotation and scale in a parent-child hierarchy: world position = parent's + local.</summary>
     public class Transform : Component, IEnumerable
     {
@@ -118,12 +112,7 @@ namespace UnityEngine
             return t;
         }
 
-        public void Translate(Vector3 translation) => Translate(translation, Space.Self);
-
-        public void Translate(Vector3 translation, Space relativeTo)
-        {
-            position += relativeTo == Space.Self ? rotation * translation : translation;
-        }
+        public void Translate(Vector3 translation) => position += rotation * translation;
 
         public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
     }
@@ -159,9 +148,7 @@ namespace UnityEngine
         [NonSerialized] internal bool started;
         [NonSerialized] internal bool onEnableCalled;
 
-        public Coroutine StartCoroutine(string methodName) => StartCoroutine(methodName, null);
-
-        public Coroutine StartCoroutine(string methodName, object value)
+        public Coroutine StartCoroutine(string methodName)
         {
             var method = Engine.FindMethod(GetType(), methodName);
             if (method == null)
@@ -169,8 +156,7 @@ namespace UnityEngine
                 Debug.LogError($"Coroutine '{methodName}' couldn't be started: no such method on {GetType().Name}.");
                 return null;
             }
-            object[] args = method.GetParameters().Length == 1 ? new[] { value } : null;
-            return Engine.StartCoroutine(this, (IEnumerator)method.Invoke(this, args), methodName);
+            return Engine.StartCoroutine(this, (IEnumerator)method.Invoke(this, null), methodName);
         }
 
         public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine, null);

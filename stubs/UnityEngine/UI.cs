@@ -25,9 +25,10 @@ namespace UnityEngine
     public class ParticleSystem : Component
     {
         public int maxParticles = 1000;
-        [NonSerialized] public bool isPlaying;
 
-        public void Play() => isPlaying = true;
+        public void Play()
+        {
+        }
     }
 
     public class Camera : Behaviour
@@ -74,7 +75,6 @@ namespace UnityEngine.UI
     public class Slider : Behaviour
     {
         float sliderValue;
-        public float minValue;
         float max = 1f;
 
         public float maxValue
@@ -83,15 +83,15 @@ namespace UnityEngine.UI
             set
             {
                 max = value;
-                sliderValue = Mathf.Clamp(sliderValue, minValue, max);
+                sliderValue = Mathf.Clamp(sliderValue, 0f, max);
             }
         }
 
-        /// <summary>Kept between minValue and maxValue, as Unity keeps it.</summary>
+        /// <summary>Kept between 0 and maxValue, as Unity keeps it.</summary>
         public float value
         {
             get => sliderValue;
-            set => sliderValue = Mathf.Clamp(value, minValue, max);
+            set => sliderValue = Mathf.Clamp(value, 0f, max);
         }
     }
 }
