@@ -39,7 +39,7 @@ public static partial class SceneBuilder
         {
             ("jobName", name), ("ratings", new[] { "Normal", "Expert", "Master" }[rating]),
             ("defaultDamage", c.defaultDamage), ("atkInc", c.atkInc), ("damage", c.defaultDamage + c.atkInc),
-            ("defaultMaxHp", c.defaultMaxHp), ("maxHpInc", c.maxHpInc), 
+            ("defaultMaxHp", c.defaultMaxHp), ("maxHpInc", c.maxHpInc),
             ("defaultMoveSpeed", 1.5f), ("moveInc", 0.05f), ("moveSpeed", 1.55f), ("attackSpeed", 0.81f), ("atkSpdInc", 0.01f),
             ("targetNum", rating + 1), ("knockBackPer", 10),
             ("atkInc_LV", 1), ("atkSpdInc_LV", 1), ("maxHpInc_LV", 1), ("moveInc_LV", 1),
