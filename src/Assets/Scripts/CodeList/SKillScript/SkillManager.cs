@@ -99,8 +99,6 @@ public class SkillManager : MonoBehaviour
                 lv[8] = skillDatas[i].longBowSkill3_Lv;
             }
         }
-
-        ApplyEquipSkill();
     }
 
     // 보유한 스킬은 밝게 LV와 함께, 없는 스킬은 어둡게. 장착 슬롯도 갱신
@@ -164,7 +162,6 @@ public class SkillManager : MonoBehaviour
         equipCheck3 = num == 3;
 
         ViewSkill();
-        ApplyEquipSkill();
         Save();
     }
 
@@ -216,7 +213,6 @@ public class SkillManager : MonoBehaviour
         hasCheck[idx] = true;
 
         ViewSkill();
-        ApplyEquipSkill();
     }
 
     public void GetOneSwordSkill1()
