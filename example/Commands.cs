@@ -1,5 +1,6 @@
 // The typed commands: `Type.Method [arg]` or `Type[ObjectName].Method [arg]` presses the button wired to that public
-// method, `wait SECONDS` runs the game loop, `texts` prints the active texts, `drag DX` drags the mouse across the screen.
+// method and runs that frame to its end, as a tap does; `wait SECONDS` runs the game loop, `texts` prints the active
+// texts, `drag DX` drags the mouse across the screen.
 using System;
 using System.IO;
 using System.Linq;
@@ -42,6 +43,8 @@ public static class Commands
             string error = PressButton(m.Groups[1].Value, m.Groups[2].Success ? m.Groups[2].Value : null, m.Groups[3].Value, m.Groups[4].Success ? m.Groups[4].Value.Trim() : null);
             if (error != null)
                 output.WriteLine("cannot run '" + line + "': " + error);
+            else
+                Engine.Step();
         }
         catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException)
         {

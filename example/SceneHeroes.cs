@@ -33,13 +33,12 @@ public static partial class SceneBuilder
             defaultMaxHp = new[,] { { 150, 250, 400 }, { 170, 270, 450 }, { 100, 180, 300 } }[kind, rating],
             maxHpInc = new[,] { { 15, 25, 40 }, { 15, 25, 40 }, { 10, 20, 30 } }[kind, rating],
         };
-        HeroController controller = kind == 0 ? Add<SwordController>(hero) : kind == 1 ? (HeroController)Add<LancerController>(hero) : Add<LongBowController>(hero);
-        controller.maxHp = c.defaultMaxHp + c.maxHpInc;
+        MonoBehaviour controller = kind == 0 ? Add<SwordController>(hero) : kind == 1 ? (MonoBehaviour)Add<LancerController>(hero) : Add<LongBowController>(hero);
         foreach (var (field, value) in new (string, object)[]
         {
             ("jobName", name), ("ratings", new[] { "Normal", "Expert", "Master" }[rating]),
             ("defaultDamage", c.defaultDamage), ("atkInc", c.atkInc), ("damage", c.defaultDamage + c.atkInc),
-            ("defaultMaxHp", c.defaultMaxHp), ("maxHpInc", c.maxHpInc),
+            ("defaultMaxHp", c.defaultMaxHp), ("maxHpInc", c.maxHpInc), ("maxHp", c.defaultMaxHp + c.maxHpInc), ("currentHp", c.defaultMaxHp + c.maxHpInc),
             ("defaultMoveSpeed", 1.5f), ("moveInc", 0.05f), ("moveSpeed", 1.55f), ("attackSpeed", 0.81f), ("atkSpdInc", 0.01f),
             ("targetNum", rating + 1), ("knockBackPer", 10),
             ("atkInc_LV", 1), ("atkSpdInc_LV", 1), ("maxHpInc_LV", 1), ("moveInc_LV", 1),

@@ -84,6 +84,7 @@ public class BossesRelicsTests : SceneTest
         Assert.Equal("현재 보스가 소환된 상태입니다.", Text("infoText"));
         Assert.Equal(new[] { lionKeys + "", gorillaKeys - 1 + "" }, new[] { Keys[0], Keys[3] });
         Assert.Equal("Gorilla Easy", Text("stageText") + " " + Text("waveText"));
+        Run("wait 2"); // the wave's fallen enemies fade out
         Assert.Equal(new[] { Castle, Boss }, UnityEngine.Object.FindObjectsOfType<EnemyController>());
         Assert.False(Castle.hpSlider.gameObject.activeSelf);
 
@@ -134,8 +135,12 @@ public class BossesRelicsTests : SceneTest
         Assert.Equal("LV." + lv[16], Text("t_17_Text"));
         AssertRelicBonuses(lv);
 
-        // A new run after reincarnation keeps them (and saves onto them).
-        Run("MenuController.ReincarnationBtn");
+        // A new run after reincarnation keeps them (and saves onto them); a new hero of the old one's kind has them at once.
+        string kind = Hero.name;
+        UnityEngine.Random.InitState(3); // the draw then gives the old hero's kind
+        Run("MenuController.ReincarnationBtn", "CreateSoldierManager.CreateSoldierBtn", "MenuController.GameStart");
+        Assert.Equal(kind, Hero.name);
+        AssertRelicBonuses(lv);
         Restart();
         Assert.Equal(lv, TreasureManager.instance.treasureList.Select(t => t.lv));
         Assert.Empty(Engine.Errors);

@@ -86,7 +86,7 @@ public class ShopTests : SceneTest
         Run("DiaBirdController.DiaBirdBtn");
         Assert.Equal("5", Text("DiamondText"));
         Assert.Equal("다이아 5개 획득!", Text("itemInfoText"));
-        Assert.Equal(-12f, bird.position.x);
+        Assert.Equal(-11.96f, bird.position.x);
         Assert.Empty(Engine.Errors);
     }
 
@@ -100,11 +100,16 @@ public class ShopTests : SceneTest
         CastleBowController bow = Object.FindObjectOfType<CastleBowController>();
         Assert.False(cycle.day);
         Assert.Equal(Color.Lerp(Color.white, bow.dayColor, 0.5f).b, bow.soldier.color.b, 0.02);
-        Assert.Equal(bow.soldier.color.b, MySoldierManager.instance.mySoldier.GetComponent<SpriteRenderer>().color.b, 0.02);
+        SpriteRenderer hero = MySoldierManager.instance.mySoldier.GetComponent<SpriteRenderer>();
+        Assert.Equal(bow.soldier.color.b, hero.color.b, 0.02);
 
-        Run("wait 15.5");
+        // The hero falls and comes back; its tint goes on with the bow's.
+        PlayerController.instance.SetDiamondText(5);
+        hero.SendMessage("TakeDamage", 1000);
+        Run("CreateSoldierManager.Resurrection_Btn", "wait 15.5");
         Assert.True(cycle.day);
         Assert.Equal(bow.dayColor.r, bow.soldier.color.r, 0.02);
+        Assert.Equal(bow.soldier.color.r, hero.color.r, 0.02);
 
         Run("wait 30");
         Assert.False(cycle.day);

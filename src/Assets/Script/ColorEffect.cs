@@ -7,7 +7,7 @@ public class ColorEffect : MonoBehaviour
     public Color dayColor;
     DayNightCycle2D dayNightCycle2D; 
 
-    void Start()
+    void OnEnable()
     {
         dayNightCycle2D = GameObject.FindGameObjectWithTag("DayNightSystem").GetComponent<DayNightCycle2D>();
         soldier = GetComponent<SpriteRenderer>();

@@ -15,10 +15,7 @@ public abstract class HeroController : MonoBehaviour
     public int idx;
 
     public Slider hpSlider;
-    // 첫 프레임 전 (생성, 이어하기) 에 능력치와 보물로 오른 최대 체력은 가득 채운 채로 시작
-    public int maxHp { get { return maxHpValue; } set { maxHpValue = value; if (!started) currentHp = value; } }
-    [SerializeField] int maxHpValue;
-    bool started;
+    public int maxHp;
     public int currentHp;
     public int defaultMaxHp;
     public int maxHpInc;
@@ -89,7 +86,7 @@ public abstract class HeroController : MonoBehaviour
 
     void Start()
     {
-        started = true;
+        currentHp = maxHp;
     }
 
     void Update()
