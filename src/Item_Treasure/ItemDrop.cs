@@ -76,11 +76,11 @@ public class ItemDrop : MonoBehaviour {
         itemDropWindow.SetActive(true);
 
         if (GameSystem.instance.currentWave >= 151)
-             ran = Random.Range(0, hardPer + 1);
+             ran = Random.Range(0, hardPer);
         else if (GameSystem.instance.currentWave >= 91)
-            ran = Random.Range(0, normalPer + hardPer + 1);
+            ran = Random.Range(0, normalPer + hardPer);
         else if (GameSystem.instance.currentWave >= 51)
-            ran = Random.Range(hardPer, hardPer + normalPer + 1);
+            ran = Random.Range(hardPer, hardPer + normalPer);
         else 
             ran = Random.Range(normalPer + hardPer, 100 + 1);
 
@@ -245,6 +245,12 @@ public class ItemDrop : MonoBehaviour {
 
     public void DropItem_RelicNormal()
     {
+        // 모든 보물이 최대 레벨이면 줄 보물이 없음
+        if (treasure1.lv >= treasure1.maxLv && treasure2.lv >= treasure2.maxLv && treasure3.lv >= treasure3.maxLv
+            && treasure22.lv >= treasure22.maxLv && treasure7.lv >= treasure7.maxLv && treasure15.lv >= treasure15.maxLv
+            && treasure17.lv >= treasure17.maxLv && treasure11.lv >= treasure11.maxLv)
+            return;
+
         itemDropWindow.SetActive(true);
 
         switch (Random.Range(0, 8))
@@ -400,6 +406,11 @@ public class ItemDrop : MonoBehaviour {
 
     public void DropItem_RelicRare()
     {
+        // 모든 보물이 최대 레벨이면 줄 보물이 없음
+        if (treasure4.lv >= treasure4.maxLv && treasure5.lv >= treasure5.maxLv && treasure6.lv >= treasure6.maxLv
+            && treasure8.lv >= treasure8.maxLv && treasure23.lv >= treasure23.maxLv)
+            return;
+
         itemDropWindow.SetActive(true);
 
         switch (Random.Range(0, 5))
@@ -502,6 +513,10 @@ public class ItemDrop : MonoBehaviour {
 
     public void DropItem_RelicUnique()
     {
+        // 모든 보물이 최대 레벨이면 줄 보물이 없음
+        if (treasure9.lv >= treasure9.maxLv && treasure10.lv >= treasure10.maxLv)
+            return;
+
         itemDropWindow.SetActive(true);
 
         switch (Random.Range(0, 2))

@@ -103,6 +103,9 @@ namespace UnityEngine
             asset.name = path.Split('/').Last();
             return asset;
         }
+
+        /// <summary>A font built into the engine: the same placeholder.</summary>
+        public static T GetBuiltinResource<T>(string path) where T : Object => Load<T>(path);
     }
 
     public static class JsonUtility

@@ -1,5 +1,5 @@
 // Stand-in for Unity's rendering and UI components as the game uses them: they hold their values (what the screen
-// would show) and draw nothing. UnityEngine.UI: Text, Image, Slider.
+// would show) and draw nothing. Canvas and Font hold their settings. UnityEngine.UI: Text, Image, Slider.
 using System;
 using System.Collections.Generic;
 
@@ -7,6 +7,17 @@ namespace UnityEngine
 {
     public class Sprite : Object
     {
+    }
+
+    public class Font : Object
+    {
+    }
+
+    public enum RenderMode { ScreenSpaceOverlay, ScreenSpaceCamera, WorldSpace }
+
+    public class Canvas : Behaviour
+    {
+        public RenderMode renderMode;
     }
 
     public class Renderer : Component
@@ -64,6 +75,7 @@ namespace UnityEngine.UI
     public class Text : Graphic
     {
         public string text = string.Empty;
+        public Font font;
     }
 
     public class Image : Graphic

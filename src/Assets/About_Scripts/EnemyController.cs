@@ -169,10 +169,15 @@ public class EnemyController : MonoBehaviour
             moveSpeed = defaultSpeed;
 
             StartCoroutine("Hp");
+            StopCoroutine("ColorEffect");
             StartCoroutine("ColorEffect");
+            StopCoroutine("CheckEnemyState");
             StartCoroutine("CheckEnemyState");
+            StopCoroutine("EnemyAction");
             StartCoroutine("EnemyAction");
+            StopCoroutine("Move");
             StartCoroutine("Move");
+            StopCoroutine("TargetCheck");
             StartCoroutine("TargetCheck");
             StartCoroutine("BossAttack");
         }
@@ -455,7 +460,7 @@ public class EnemyController : MonoBehaviour
         {
             if (collision.gameObject.CompareTag("Ground"))
             {
-                transform.localRotation = new Quaternion(0, 0, 0, 0);
+                transform.localRotation = Quaternion.identity;
             }
 
             if(collision.gameObject.CompareTag("Attack"))
@@ -515,7 +520,7 @@ public class EnemyController : MonoBehaviour
                                         TakeDamage(collision.GetComponentInParent<SwordController>().skillDamage);
                                     }
                                 }
-                                else
+                                else if (collision.GetComponentInParent<SwordController>().targets[i].name.Equals(this.name))
                                 {
                                     TakeDamage(collision.GetComponentInParent<SwordController>().skillDamage);
                                 }
@@ -536,7 +541,7 @@ public class EnemyController : MonoBehaviour
                                         TakeDamage(collision.GetComponentInParent<SwordController>().skillDamage);
                                     }
                                 }
-                                else
+                                else if (collision.GetComponentInParent<SwordController>().targets[i].name.Equals(this.name))
                                 {
                                     TakeDamage(collision.GetComponentInParent<SwordController>().skillDamage);
                                 }
@@ -557,7 +562,7 @@ public class EnemyController : MonoBehaviour
                                         TakeDamage(collision.GetComponentInParent<SwordController>().skillDamage);
                                     }
                                 }
-                                else
+                                else if (collision.GetComponentInParent<SwordController>().targets[i].name.Equals(this.name))
                                 {
                                     TakeDamage(collision.GetComponentInParent<SwordController>().skillDamage);
                                 }
@@ -578,7 +583,7 @@ public class EnemyController : MonoBehaviour
                                         TakeDamage(collision.GetComponentInParent<LancerController>().skillDamage);
                                     }
                                 }
-                                else
+                                else if (collision.GetComponentInParent<LancerController>().targets[i].name.Equals(this.name))
                                 {
                                     TakeDamage(collision.GetComponentInParent<LancerController>().skillDamage);
                                 }
@@ -599,7 +604,7 @@ public class EnemyController : MonoBehaviour
                                         TakeDamage(collision.GetComponentInParent<LancerController>().skillDamage);
                                     }
                                 }
-                                else
+                                else if (collision.GetComponentInParent<LancerController>().targets[i].name.Equals(this.name))
                                 {
                                     TakeDamage(collision.GetComponentInParent<LancerController>().skillDamage);
                                 }
@@ -620,7 +625,7 @@ public class EnemyController : MonoBehaviour
                                         TakeDamage(collision.GetComponentInParent<LancerController>().skillDamage);
                                     }
                                 }
-                                else
+                                else if (collision.GetComponentInParent<LancerController>().targets[i].name.Equals(this.name))
                                 {
                                     TakeDamage(collision.GetComponentInParent<LancerController>().skillDamage);
                                 }
@@ -874,6 +879,7 @@ public class EnemyController : MonoBehaviour
                 timer += Time.deltaTime;
                 this.transform.position = Vector3.Lerp(knockbackDir, myVect, knockbackPwr * Time.deltaTime);
             }
+            yield return null;
         }
         moveState = true;
         yield return 0;

@@ -228,7 +228,7 @@ public class GameSystem : MonoBehaviour
                 MonsterRespawn.instance.airMaxCreateTime = 7f;
 
                 MonsterRespawn.instance.skillAirMinCreateTime = 5f;
-                MonsterRespawn.instance.skillAirMinCreateTime = 7f;
+                MonsterRespawn.instance.skillAirMaxCreateTime = 7f;
                 break;
             case 7:
                 MonsterCountTxt(70, 70);
@@ -243,7 +243,7 @@ public class GameSystem : MonoBehaviour
                 MonsterRespawn.instance.airMaxCreateTime = 6.8f;
 
                 MonsterRespawn.instance.skillAirMinCreateTime = 4.8f;
-                MonsterRespawn.instance.skillAirMinCreateTime = 6.8f;
+                MonsterRespawn.instance.skillAirMaxCreateTime = 6.8f;
                 break;
             case 8:
                 MonsterCountTxt(80, 80);
@@ -258,7 +258,7 @@ public class GameSystem : MonoBehaviour
                 MonsterRespawn.instance.airMaxCreateTime = 6.6f;
 
                 MonsterRespawn.instance.skillAirMinCreateTime = 4.6f;
-                MonsterRespawn.instance.skillAirMinCreateTime = 6.6f;
+                MonsterRespawn.instance.skillAirMaxCreateTime = 6.6f;
                 break;
             case 9:
                 MonsterCountTxt(90, 90);
@@ -273,7 +273,7 @@ public class GameSystem : MonoBehaviour
                 MonsterRespawn.instance.airMaxCreateTime = 6.4f;
 
                 MonsterRespawn.instance.skillAirMinCreateTime = 4.4f;
-                MonsterRespawn.instance.skillAirMinCreateTime = 6.4f;
+                MonsterRespawn.instance.skillAirMaxCreateTime = 6.4f;
                 break;
             case 0:
                 MonsterCountTxt(100, 100);
@@ -288,7 +288,7 @@ public class GameSystem : MonoBehaviour
                 MonsterRespawn.instance.airMaxCreateTime = 6f;
 
                 MonsterRespawn.instance.skillAirMinCreateTime = 4f;
-                MonsterRespawn.instance.skillAirMinCreateTime = 6f;
+                MonsterRespawn.instance.skillAirMaxCreateTime = 6f;
                 break;
         }
     }
@@ -1148,7 +1148,7 @@ public class GameSystem : MonoBehaviour
                 case 12:
                     mySoldierManager.longBowController.gameObject.SetActive(true);
 
-                    mySoldierManager.longBowController.transform.position = mySoldierManager.respawnPoint.transform.position;
+                    mySoldierManager.longBowController.transform.position = mySoldierManager.longBowController.startRespawnPoint;
                     mySoldierManager.longBowController.currentHp = mySoldierManager.longBowController.maxHp;
                     mySoldierManager.longBowController.moveState = true;
                     mySoldierManager.longBowController.attackState = false;

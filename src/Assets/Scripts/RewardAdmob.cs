@@ -134,6 +134,7 @@ public class RewardAdmob : MonoBehaviour
 	void OnAdClosed(object sender, EventArgs e)
 	{
 		AdInfoText.gameObject.SetActive(false);
+		LoadAd();
 	}
 
 	void OnAdLeavingApplication(object sender, EventArgs e)

@@ -115,6 +115,7 @@ public class Slot : MonoBehaviour
                         }
                         else
                         {
+                            StopCoroutine("ResurrectBtnActive");
                             menuController.resurrectBtn.SetActive(false);
                         }
                     }
@@ -174,6 +175,7 @@ public class Slot : MonoBehaviour
                         }
                         else
                         {
+                            StopCoroutine("ResurrectBtnActive");
                             menuController.resurrectBtn.SetActive(false);
                         }
                     }
@@ -233,6 +235,7 @@ public class Slot : MonoBehaviour
                         }
                         else
                         {
+                            StopCoroutine("ResurrectBtnActive");
                             menuController.resurrectBtn.SetActive(false);
                         }
                     }

@@ -78,6 +78,7 @@ public class StateMode : MonoBehaviour
 
     public void DefenceMode()
     {
+        attackMode = false;
         atk_Btn.gameObject.SetActive(true);
         defence_Btn.gameObject.SetActive(false);
         if (MySoldierManager.instance.swordController != null)

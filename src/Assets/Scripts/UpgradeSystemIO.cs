@@ -20,7 +20,7 @@ public sealed class UpgradeSystemIO
         foreach (Upgrade upgrade in upgrades)
         {
             XmlElement data = xmlDoc.CreateElement("UpgradeSystem");
-            if (!upgrade.jobName.Equals(string.Empty))
+            if (!string.IsNullOrEmpty(upgrade.jobName))
             {
                 data.SetAttribute("JobName", DataEncryptDecrypt.encryData(upgrade.jobName.ToString()));
             }

@@ -262,6 +262,7 @@ public class PlayerController : MonoBehaviour
             data.Add(items);
 
             PlayerDataIO.WritePlayerData(data, Application.persistentDataPath + "/Player.xml");
+            Destroy(items);
         }
     }
 
@@ -360,6 +361,7 @@ public class PlayerController : MonoBehaviour
                     diamond = data[i].diamond;
                     honor = data[i].honor;
                     bugReward = data[i].bugReward;
+                    Destroy(data[i].player);
 
                     GetGoldText();
                     GetDiamondText();
@@ -628,7 +630,7 @@ public class PlayerController : MonoBehaviour
 
         currentHp -= amount;
 
-        if (currentHp < 0)
+        if (currentHp <= 0)
         {
             isDead = true;
 

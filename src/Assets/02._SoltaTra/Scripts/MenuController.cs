@@ -401,7 +401,7 @@ public class MenuController : MonoBehaviour
         {
             CreateSoldierManager.instance.tempGameObject.GetComponent<SpriteRenderer>().sortingOrder = 10;
         }
-        curtain.sortingOrder = 0;
+        curtain.sortingOrder = 11;
         menu_Shop.SetActive(false);
     }
 

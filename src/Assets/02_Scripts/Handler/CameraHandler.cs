@@ -56,6 +56,7 @@ public class CameraHandler : MonoBehaviour
                     if (transform.position.x <= maxDis)
                     {
                         transform.position = oldPos + -pos * panSpeed;
+                        transform.position = new Vector3(Mathf.Clamp(transform.position.x, minDis, maxDis), transform.position.y, transform.position.z);
                     }
                 }
             }

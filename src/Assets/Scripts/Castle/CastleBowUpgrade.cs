@@ -55,7 +55,7 @@ public class CastleBowUpgrade : MonoBehaviour
             req_Honor_Atk_Inc_Text.text = string.Empty + string.Format("{0:n0}", req_bowAtk_honor);
             req_Dia_Spd_Text.text = string.Empty + string.Format("{0:n0}", req_bowSpd_dia);
 
-            if (bowSpd_LV.Equals(40))
+            if (bowSpd_LV.Equals(50))
             {
                 req_Dia_Spd_Text.text = "MAX";
             }
@@ -174,7 +174,7 @@ public class CastleBowUpgrade : MonoBehaviour
                 Save();
                 PlayerController.instance.Save();
 
-                if (bowSpd_LV.Equals(30))
+                if (bowSpd_LV.Equals(50))
                 {
                     req_Dia_Spd_Text.text = "MAX";
                 }

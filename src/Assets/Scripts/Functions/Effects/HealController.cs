@@ -39,6 +39,7 @@ public class HealController : MonoBehaviour {
     /// 코루틴 시작
     /// </summary>
     void Start () {
+        StopCoroutine("BulletTimer");
         StartCoroutine("BulletTimer");
     }
     #endregion
@@ -90,6 +91,7 @@ public class HealController : MonoBehaviour {
                 if (GameSystem.instance != null && GameSystem.instance.destroySkill.Equals(true))
                 {
                     StopCoroutine("BulletTimer");
+                    SetTimer();
                     Singleton<BulletObjectPool>.Instance.PushToPool(poolItemName, this.gameObject);
                 }
                 else

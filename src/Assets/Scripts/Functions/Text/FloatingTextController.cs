@@ -30,8 +30,12 @@ public class FloatingTextController : MonoBehaviour
         GameObject floatingText = new GameObject("FloatingText");
         floatingText.transform.SetParent(location, false);
         floatingText.transform.localPosition = Vector3.up;
+        // 월드 좌표에 그려지는 캔버스: 글자 크기를 유닛 크기에 맞춤
+        floatingText.AddComponent<Canvas>().renderMode = RenderMode.WorldSpace;
+        floatingText.transform.localScale = new Vector3(0.02f, 0.02f, 1f);
 
         Text popupText = floatingText.AddComponent<Text>();
+        popupText.font = Resources.GetBuiltinResource<Font>("Arial.ttf");
         popupText.text = text;
         popupText.color = color;
 

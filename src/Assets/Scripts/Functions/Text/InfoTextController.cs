@@ -47,9 +47,9 @@ public class InfoTextController : MonoBehaviour {
     /// <param name="text"></param>
     public void NoticeText(string text)
     {
-        StopCoroutine("TextCount");
+        StopCoroutine("NoticeText");
         noticeText.text = text;
-        StartCoroutine("TextCount");
+        StartCoroutine("NoticeText");
     }
 
     /// <summary>
