@@ -84,6 +84,9 @@ public class BossesRelicsTests : SceneTest
         Assert.Equal("현재 보스가 소환된 상태입니다.", Text("infoText"));
         Assert.Equal(new[] { lionKeys + "", gorillaKeys - 1 + "" }, new[] { Keys[0], Keys[3] });
         Assert.Equal("Gorilla Easy", Text("stageText") + " " + Text("waveText"));
+        float x = Boss.transform.position.x;
+        Run("wait 1");
+        Assert.Equal(x - Boss.moveSpeed, Boss.transform.position.x, 3);
         Run("wait 2"); // the wave's fallen enemies fade out
         Assert.Equal(new[] { Castle, Boss }, UnityEngine.Object.FindObjectsOfType<EnemyController>());
         Assert.False(Castle.hpSlider.gameObject.activeSelf);
@@ -143,6 +146,13 @@ public class BossesRelicsTests : SceneTest
         AssertRelicBonuses(lv);
         Restart();
         Assert.Equal(lv, TreasureManager.instance.treasureList.Select(t => t.lv));
+
+        // Once every relic of a grade is at its max, its drop gives nothing.
+        Run("MenuController.PressStart");
+        relics = TreasureManager.instance.treasureList;
+        relics.ForEach(t => t.lv = t.maxLv);
+        Run("ItemDrop.DropItem_RelicNormal", "ItemDrop.DropItem_RelicRare", "ItemDrop.DropItem_RelicUnique");
+        Assert.All(relics, t => Assert.Equal(t.maxLv, t.lv));
         Assert.Empty(Engine.Errors);
     }
 
@@ -151,6 +161,7 @@ public class BossesRelicsTests : SceneTest
     {
         StartBattle();
         FallUntil(() => GameSystem.instance.currentWave == 10);
+        Assert.Equal((4f, 6f), (MonsterRespawn.instance.skillAirMinCreateTime, MonsterRespawn.instance.skillAirMaxCreateTime));
         Run("Slot.SelectSoldier", "UpgradeSystem.AtkInc_LV_UP", "MenuController.Menu_H_Open");
         Assert.Equal(("Normal", 2), (PlayerController.instance.ratings, UpgradeSystem.instance.atkInc_LV));
         Assert.Equal(new[] { "110", "110" }, new[] { Text("defaultReward"), Text("bonusReward") });

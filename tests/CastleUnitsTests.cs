@@ -195,6 +195,8 @@ public class CastleUnitsTests : SceneTest
         EnemyController monster = WaitFor<SkillLightningController>(20f, "Lightning(Clone)").enemyTarget;
 
         Text number = monster.GetComponentInChildren<Text>();
+        Assert.NotNull(number.font);
+        Assert.Equal(RenderMode.WorldSpace, number.GetComponentInParent<Canvas>().renderMode);
         float y = number.transform.position.y;
         Run("wait 0.5");
         Assert.Equal("6", number.text);

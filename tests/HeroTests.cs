@@ -150,6 +150,11 @@ public class HeroTests : SceneTest
         Assert.True(StateMode.instance.atk_Btn.activeSelf);
         Run("wait 3");
         Assert.Equal(StateMode.instance.defencePoint.position.x, HeroX);
+        // The castle falls: the wave goes down and the hero comes back still defending.
+        PlayerController.instance.TakeDamage(100000);
+        Run("wait 3");
+        Assert.True(StateMode.instance.atk_Btn.activeSelf);
+        Assert.Equal(StateMode.instance.defencePoint.position.x, HeroX);
 
         Run("StateMode.AttackMode", "wait 1");
         Assert.True(HeroX > StateMode.instance.defencePoint.position.x);

@@ -100,4 +100,17 @@ public class SaveDataTests : IDisposable
                 Assert.DoesNotContain(expected, text);
             }
     }
+
+    [Fact]
+    public void UpgradeReadBackWithoutAJobNameSavesAgain()
+    {
+        string path = Path.Combine(dir, "Upgrade.xml");
+        Upgrade upgrade = ScriptableObject.CreateInstance<Upgrade>();
+        upgrade.jobName = "";
+        upgrade.atkInc_LV = 3;
+        UpgradeSystemIO.WriteUpgradeSystem(new List<Upgrade> { upgrade }, path);
+
+        UpgradeSystemIO.WriteUpgradeSystem(UpgradeSystemIO.ReadUpgradeSystem(path), path);
+        Assert.Equal(3, UpgradeSystemIO.ReadUpgradeSystem(path)[0].atkInc_LV);
+    }
 }

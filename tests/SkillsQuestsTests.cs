@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -68,6 +69,33 @@ public class SkillsQuestsTests : SceneTest
         Assert.False(SkillManager.instance.equipCheck2);
         Assert.False(SkillManager.instance.skillEquips[1].highLighted.activeSelf);
         Assert.Equal("LV.0", Text(new[] { "OneSword", "Lancer", "LongBow" }[kind] + "Skill2_LV_Text"));
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void ASkillHitKnocksAMonsterBackForASecondAndStrikesTheCastleOnce()
+    {
+        Random.InitState(3); // the draw gives a sword
+        StartBattle();
+        Run("wait 3");
+        SwordController sword = MySoldierManager.instance.mySoldier.GetComponent<SwordController>();
+        Collider2D skill = sword.transform.Find("OneSwordSkill1").GetComponent<Collider2D>();
+        EnemyController monster = Object.FindObjectsOfType<EnemyController>().First(e => e.gameObject.layer == 28);
+        EnemyController castle = GameObject.Find("EnemyCastle").GetComponent<EnemyController>();
+        sword.knockBackPer = 100;
+        sword.skillDamage = 10;
+        sword.targets.Clear();
+        sword.targets.AddRange(new[] { monster.gameObject, castle.gameObject });
+
+        int hp = castle.currentHp;
+        castle.SendMessage("OnTriggerEnter2D", skill);
+        Assert.Equal(hp - 10, castle.currentHp);
+
+        monster.SendMessage("OnTriggerEnter2D", skill);
+        Run("wait 0.5");
+        Assert.False(monster.moveState);
+        Run("wait 0.6");
+        Assert.True(monster.moveState);
         Assert.Empty(Engine.Errors);
     }
 

@@ -18,8 +18,13 @@ public class StartTests : SceneTest
     }
 
     [Fact]
-    public void MenusOpenAndClose()
+    public void MenusOpenAndCloseAndInfoTextsClearThemselves()
     {
+        Run("MenuController.PressStart", "InfoTextController.Text 안내", "wait 0.5", "InfoTextController.NoticeText 공지", "wait 0.6");
+        Assert.Equal(("", "공지"), (Text("infoText"), Text("noticeText")));
+        Run("wait 0.5");
+        Assert.Equal("", Text("noticeText"));
+
         MenuController menu = MenuController.instance;
         foreach (var (name, window) in new[] { ("A", menu.menu_a), ("Help", menu.menu_help), ("K", menu.menu_k), ("Window", menu.menu_window), ("Shop", menu.menu_Shop), ("U", menu.menu_u) })
         {
