@@ -46,13 +46,13 @@ public class BossesRelicsTests : SceneTest
         Restart();
         Assert.Equal(keys, Keys);
 
-        // From wave 151 on the keys are hard, or now and then normal.
+        // From wave 151 on the keys are hard.
         Run("MenuController.PressStart");
         GameSystem.instance.currentWave = 151;
         Run(Enumerable.Repeat("ItemDrop.KeyDrop", 10).ToArray());
         int[] counts = Keys.Select(int.Parse).ToArray();
         Assert.Equal(keys.Select(int.Parse).Sum(), counts[0] + counts[3]);
-        Assert.InRange(counts[2] + counts[5], 6, 10);
+        Assert.Equal(10, counts[2] + counts[5]);
         Assert.Equal(10, counts[1] + counts[4] + counts[2] + counts[5]);
     }
 
