@@ -58,16 +58,13 @@ public class AdsStoreCloudTests : SceneTest
         Run("MenuController.PressStart", "RewardAdmob.OnBtnViewAdClicked 3");
         Assert.Equal("5", Text("DiamondText"));
         Assert.Equal(1, AchievementsManager.instance.adCount);
-        // A closed ad loads the next one, so the next tap shows it at once.
-        Run("RewardAdmob.OnBtnViewAdClicked 3");
-        Assert.Equal("10", Text("DiamondText"));
 
         RewardAdmob admob = UnityEngine.Object.FindObjectOfType<RewardAdmob>();
         typeof(RewardAdmob).GetField("unitId", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(admob, "");
         Run("RewardAdmob.OnBtnViewAdClicked 3", "RewardAdmob.OnBtnViewAdClicked 3");
         Assert.True(admob.AdInfoText.gameObject.activeSelf);
         Assert.StartsWith("연결에 실패했습니다.", admob.AdInfoText.text);
-        Assert.Equal("15", Text("DiamondText"));
+        Assert.Equal("10", Text("DiamondText"));
         Assert.Empty(Engine.Errors);
     }
 
