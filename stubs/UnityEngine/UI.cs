@@ -13,7 +13,7 @@ namespace UnityEngine
     {
     }
 
-    public enum RenderMode { ScreenSpaceOverlay, ScreenSpaceCamera, WorldSpace }
+    public enum RenderMode { WorldSpace = 2 }
 
     public class Canvas : Behaviour
     {
