@@ -37,15 +37,15 @@ public sealed class KeyDataIO
 
     public static void WriteKeyData(List<KeyData> keyDatas, string filePath)
     {
-        XmlDocument temp = new XmlDocument();
+        XmlDocument xmlDoc = new XmlDocument();
 
-        XmlElement keyDatab = temp.CreateElement("currentKeyData");
-        temp.AppendChild(keyDatab);
+        XmlElement root = xmlDoc.CreateElement("currentKeyData");
+        xmlDoc.AppendChild(root);
 
         foreach (KeyData item in keyDatas)
         {
             // Element
-            XmlElement child = temp.CreateElement("KeyData");
+            XmlElement child = xmlDoc.CreateElement("KeyData");
 
             // Attribute
             if (item.lionKey_Easy_Num != 0)
@@ -78,25 +78,25 @@ public sealed class KeyDataIO
                 child.SetAttribute("GorillaKey_Hard_Num", DataEncryptDecrypt.encryData(item.gorillaKey_Hard_Num.ToString()));
             }
 
-            keyDatab.AppendChild(child);
+            root.AppendChild(child);
         }
 
-        temp.Save(filePath);
+        xmlDoc.Save(filePath);
     }
 
 
 
     public static List<KeyData> ReadKeyData(string filePath)
     {
-        XmlDocument temp = new XmlDocument();
+        XmlDocument xmlDoc = new XmlDocument();
 
-        temp.Load(filePath);
+        xmlDoc.Load(filePath);
 
-        XmlElement keyDatas = temp["currentKeyData"];
+        XmlElement root = xmlDoc["currentKeyData"];
 
         List<KeyData> keyDataList = new List<KeyData>();
 
-        foreach (XmlElement item in keyDatas.ChildNodes)
+        foreach (XmlElement item in root.ChildNodes)
         {
 
             KeyData keyData = ScriptableObject.CreateInstance<KeyData>();

@@ -7,35 +7,35 @@ public sealed class CharacterListDataIO
 {
     public static void WriteCharacterData(List<CharacterListData> characterListDatas, string filePath)
     {
-        XmlDocument xmlDocumnets = new XmlDocument();
-        XmlElement characterListDataElement = xmlDocumnets.CreateElement("currentCharacterListData");
-        xmlDocumnets.AppendChild(characterListDataElement);
+        XmlDocument xmlDocument = new XmlDocument();
+        XmlElement characterListDataElement = xmlDocument.CreateElement("currentCharacterListData");
+        xmlDocument.AppendChild(characterListDataElement);
 
-        foreach(CharacterListData tmp in characterListDatas)
+        foreach(CharacterListData characterListData in characterListDatas)
         {
-            XmlElement element = xmlDocumnets.CreateElement("CharacterListData");
-            element.SetAttribute("OneSword_N_hasCheck" , DataEncryptDecrypt.encryData(tmp.oneSword_N_hasCheck.ToString())  );
-            element.SetAttribute("OneSword_E_hasCheck" , DataEncryptDecrypt.encryData(tmp.oneSword_E_hasCheck.ToString())  );
-            element.SetAttribute("OneSword_M_hasCheck" , DataEncryptDecrypt.encryData(tmp.oneSword_M_hasCheck.ToString())  );
-            element.SetAttribute("Lancer_N_hasCheck" , DataEncryptDecrypt.encryData(tmp.lancer_N_hasCheck.ToString())  );
-            element.SetAttribute("Lancer_E_hasCheck" , DataEncryptDecrypt.encryData(tmp.lancer_E_hasCheck.ToString())  );
-            element.SetAttribute("Lancer_M_hasCheck" , DataEncryptDecrypt.encryData(tmp.lancer_M_hasCheck.ToString())  );
-            element.SetAttribute("LongBow_N_hasCheck" , DataEncryptDecrypt.encryData(tmp.longBow_N_hasCheck.ToString())  );
-            element.SetAttribute("LongBow_E_hasCheck" , DataEncryptDecrypt.encryData(tmp.longBow_E_hasCheck.ToString())  );
-            element.SetAttribute("LongBow_M_hasCheck" , DataEncryptDecrypt.encryData(tmp.longBow_M_hasCheck.ToString())  );
+            XmlElement element = xmlDocument.CreateElement("CharacterListData");
+            element.SetAttribute("OneSword_N_hasCheck" , DataEncryptDecrypt.encryData(characterListData.oneSword_N_hasCheck.ToString())  );
+            element.SetAttribute("OneSword_E_hasCheck" , DataEncryptDecrypt.encryData(characterListData.oneSword_E_hasCheck.ToString())  );
+            element.SetAttribute("OneSword_M_hasCheck" , DataEncryptDecrypt.encryData(characterListData.oneSword_M_hasCheck.ToString())  );
+            element.SetAttribute("Lancer_N_hasCheck" , DataEncryptDecrypt.encryData(characterListData.lancer_N_hasCheck.ToString())  );
+            element.SetAttribute("Lancer_E_hasCheck" , DataEncryptDecrypt.encryData(characterListData.lancer_E_hasCheck.ToString())  );
+            element.SetAttribute("Lancer_M_hasCheck" , DataEncryptDecrypt.encryData(characterListData.lancer_M_hasCheck.ToString())  );
+            element.SetAttribute("LongBow_N_hasCheck" , DataEncryptDecrypt.encryData(characterListData.longBow_N_hasCheck.ToString())  );
+            element.SetAttribute("LongBow_E_hasCheck" , DataEncryptDecrypt.encryData(characterListData.longBow_E_hasCheck.ToString())  );
+            element.SetAttribute("LongBow_M_hasCheck" , DataEncryptDecrypt.encryData(characterListData.longBow_M_hasCheck.ToString())  );
             characterListDataElement.AppendChild(element);
         }
 
-        xmlDocumnets.Save(filePath);
+        xmlDocument.Save(filePath);
     }
 
     public static List<CharacterListData> ReadCharacterListData(string filePath) 
     {
-        XmlDocument xmlDocuments = new XmlDocument();
-        xmlDocuments.XmlResolver = null;
-        xmlDocuments.Load(filePath);
+        XmlDocument xmlDocument = new XmlDocument();
+        xmlDocument.XmlResolver = null;
+        xmlDocument.Load(filePath);
 
-        XmlNode characterListDataNode = xmlDocuments["currentCharacterListData"];
+        XmlNode characterListDataNode = xmlDocument["currentCharacterListData"];
         XmlNodeList innerList =  characterListDataNode.ChildNodes;
         List<CharacterListData> characterListDatas = new List<CharacterListData>();
 

@@ -82,7 +82,7 @@ public sealed class TreasureDataIO
         xmlDoc.Load(filePath);
 
         XmlElement root = xmlDoc["currentTreasureData"];
-        List<TreasureData> scoreList = new List<TreasureData>();
+        List<TreasureData> treasureDataList = new List<TreasureData>();
 
         foreach (XmlElement element in root.ChildNodes)
         {
@@ -136,9 +136,9 @@ public sealed class TreasureDataIO
             treasureData.t_22_LV = int.Parse(DataEncryptDecrypt.Decrypt(element.GetAttribute("T_22_LV")));
             treasureData.t_23_LV = int.Parse(DataEncryptDecrypt.Decrypt(element.GetAttribute("T_23_LV")));
 
-            scoreList.Add(treasureData);
+            treasureDataList.Add(treasureData);
         }
 
-        return scoreList;
+        return treasureDataList;
     }
 }

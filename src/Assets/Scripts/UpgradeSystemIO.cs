@@ -22,7 +22,7 @@ public sealed class UpgradeSystemIO
             XmlElement data = xmlDoc.CreateElement("UpgradeSystem");
             if (!string.IsNullOrEmpty(upgrade.jobName))
             {
-                data.SetAttribute("JobName", DataEncryptDecrypt.encryData(upgrade.jobName.ToString()));
+                data.SetAttribute("JobName", DataEncryptDecrypt.encryData(upgrade.jobName));
             }
             if (!upgrade.atkInc_LV.Equals(0))
             {

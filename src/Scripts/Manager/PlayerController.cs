@@ -247,22 +247,20 @@ public class PlayerController : MonoBehaviour
         {
             List<PlayerData> data = new List<PlayerData>();
 
-            ScriptableObject sObj = ScriptableObject.CreateInstance<PlayerData>();
+            PlayerData playerData = ScriptableObject.CreateInstance<PlayerData>();
 
-            PlayerData items = (PlayerData)sObj;
+            playerData.id = id;
+            playerData.reincarnationCount = reincarnationCount;
+            playerData.gold = gold;
+            playerData.diamond = diamond;
+            playerData.honor = honor;
+            playerData.player = player;
+            playerData.bugReward = bugReward;
 
-            items.id = id;
-            items.reincarnationCount = reincarnationCount;
-            items.gold = gold;
-            items.diamond = diamond;
-            items.honor = honor;
-            items.player = player;
-            items.bugReward = bugReward;
-
-            data.Add(items);
+            data.Add(playerData);
 
             PlayerDataIO.WritePlayerData(data, Application.persistentDataPath + "/Player.xml");
-            Destroy(items);
+            Destroy(playerData);
         }
     }
 
@@ -873,7 +871,7 @@ public sealed class PlayerDataIO
             xmlPlayerData.SetAttribute("Gold", DataEncryptDecrypt.encryData(playerdata.gold.ToString()));
             xmlPlayerData.SetAttribute("Diamond", DataEncryptDecrypt.encryData(playerdata.diamond.ToString()));
             xmlPlayerData.SetAttribute("Honor", DataEncryptDecrypt.encryData(playerdata.honor.ToString()));
-            xmlPlayerData.SetAttribute("Player", DataEncryptDecrypt.encryData(playerdata.player.name.ToString()));
+            xmlPlayerData.SetAttribute("Player", DataEncryptDecrypt.encryData(playerdata.player.name));
             xmlPlayerData.SetAttribute("BugReward", DataEncryptDecrypt.encryData(playerdata.bugReward.ToString()));
 
             xmlPlayerDataDB.AppendChild(xmlPlayerData);
@@ -901,15 +899,11 @@ public sealed class PlayerDataIO
 
         foreach (XmlElement currentPlayerData in xmlPlayerDataDB.ChildNodes)
         {
-            ScriptableObject sObj = ScriptableObject.CreateInstance<PlayerData>();
-
-            PlayerData playerData = (PlayerData)sObj;
+            PlayerData playerData = ScriptableObject.CreateInstance<PlayerData>();
 
             if (currentPlayerData.Attributes["ID"] != null)
             {
-                string str = currentPlayerData.GetAttribute("ID");
-
-                playerData.id = DataEncryptDecrypt.Decrypt(str);
+                playerData.id = DataEncryptDecrypt.Decrypt(currentPlayerData.GetAttribute("ID"));
             }
             if (currentPlayerData.Attributes["ReincarnationCount"] != null)
                 if (int.TryParse(DataEncryptDecrypt.Decrypt(currentPlayerData.GetAttribute("ReincarnationCount")), out reincarnationCount))
@@ -928,9 +922,7 @@ public sealed class PlayerDataIO
                     playerData.bugReward = bugReward;
             if (currentPlayerData.Attributes["Player"] != null)
             {
-                string pStr = currentPlayerData.GetAttribute("Player");
-
-                playerData.player = new GameObject(DataEncryptDecrypt.Decrypt(pStr));
+                playerData.player = new GameObject(DataEncryptDecrypt.Decrypt(currentPlayerData.GetAttribute("Player")));
             }
 
             playerDatas.Add(playerData);

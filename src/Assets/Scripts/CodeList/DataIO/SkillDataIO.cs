@@ -82,7 +82,7 @@ public sealed class SkillDataIO
         xmlDoc.XmlResolver = null;
         xmlDoc.Load(filePath);
 
-        XmlElement root = (XmlElement)xmlDoc["currentSkillData"];
+        XmlElement root = xmlDoc["currentSkillData"];
         List<SkillData> elements = new List<SkillData>();
 
 

@@ -17,9 +17,9 @@ public class GameSystemData : ScriptableObject {
     [XmlAttribute("IsStart")]
     public bool isStart;
 
-    public GameSystemData(int currentStage, int currentWave, bool isStart)
+    public GameSystemData(int maxWave, int currentWave, bool isStart)
     {
-        this.maxWave = currentStage;
+        this.maxWave = maxWave;
         this.currentWave = currentWave;
         this.isStart = isStart;
     }
