@@ -74,16 +74,13 @@ public class ResurrectionCoolTime : MonoBehaviour
                 switch (MySoldierManager.instance.mySoldier.layer)
 				{
                     case 10:
-                        SwordController tmp1 = MySoldierManager.instance.mySoldier.GetComponent<SwordController>();
-                        tmp1.isDead = false;
+                        MySoldierManager.instance.mySoldier.GetComponent<SwordController>().isDead = false;
                         break;
                     case 11:
-                        LancerController tmp2 = MySoldierManager.instance.mySoldier.GetComponent<LancerController>();
-                        tmp2.isDead = false;
+                        MySoldierManager.instance.mySoldier.GetComponent<LancerController>().isDead = false;
                         break;
                     case 12:
-                        LongBowController tmp3 = MySoldierManager.instance.mySoldier.GetComponent<LongBowController>();
-                        tmp3.isDead = false;
+                        MySoldierManager.instance.mySoldier.GetComponent<LongBowController>().isDead = false;
                         break;
                 }
 

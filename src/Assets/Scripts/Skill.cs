@@ -28,7 +28,7 @@ public class Skill : MonoBehaviour
         windowTitleText.text = title;
         windowNameText.text = name;
         windowInfoText.text = info;
-        windowLvText.text = (skill_LV_Text.text).ToString();
+        windowLvText.text = skill_LV_Text.text;
         infoWindow.SetActive(true);
     }
 }

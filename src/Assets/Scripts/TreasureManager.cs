@@ -174,7 +174,7 @@ public class TreasureManager : MonoBehaviour
         t_22_Text.text = "LV." + t_22_LV;
         t_23_Text.text = "LV." + t_23_LV;
 
-        CreateArrayTreasrueList();
+        CreateArrayTreasureList();
         Load();
     }
 
@@ -351,7 +351,7 @@ public class TreasureManager : MonoBehaviour
 
         ViewImage();
     }
-    public void CreateArrayTreasrueList()
+    public void CreateArrayTreasureList()
     {
         treasureList = new List<Treasure>() { treasure1, treasure2, treasure3, treasure4, treasure5, treasure6, treasure7, treasure8, treasure9,
             treasure10, treasure11, treasure12, treasure13, treasure14, treasure15, treasure16, treasure17, treasure18, treasure19,

@@ -50,8 +50,7 @@ public class CastleBowController : MonoBehaviour
     public void ApplyStat()
     {
         damage = CastleBowUpgrade.instance.bowAttack_LV * 4;
-        float attackSpeed = 1f + CastleBowUpgrade.instance.bowSpd_LV / 20f;
-        this.attackSpeed = attackSpeed;
+        attackSpeed = 1f + CastleBowUpgrade.instance.bowSpd_LV / 20f;
         if (m_Animator != null)
         {
             m_Animator.SetFloat("attackSpeed", attackSpeed);

@@ -65,12 +65,12 @@ public class CastleBowUpgrade : MonoBehaviour
     public void Save()
     {
         List<CastleBowData> datas = new List<CastleBowData>();
-        CastleBowData players = CastleBowData.CreateInstance<CastleBowData>();
+        CastleBowData data = CastleBowData.CreateInstance<CastleBowData>();
 
-        players.bowAttack_LV = bowAttack_LV;
-        players.bowSpd_LV = bowSpd_LV;
+        data.bowAttack_LV = bowAttack_LV;
+        data.bowSpd_LV = bowSpd_LV;
 
-        datas.Add(players);
+        datas.Add(data);
 
         CastleBowDataIO.WriteCastleBowData(datas, Application.persistentDataPath + "/CastleBowUpgrade.xml");
     }
@@ -85,12 +85,12 @@ public class CastleBowUpgrade : MonoBehaviour
 
         if (path != null)
         {
-            List<CastleBowData> builginis = CastleBowDataIO.ReadCastleBowData(path);
+            List<CastleBowData> datas = CastleBowDataIO.ReadCastleBowData(path);
 
-            for (int i = 0; i < builginis.Count; i++)
+            for (int i = 0; i < datas.Count; i++)
             {
-                bowAttack_LV = builginis[i].bowAttack_LV;
-                bowSpd_LV = builginis[i].bowSpd_LV;
+                bowAttack_LV = datas[i].bowAttack_LV;
+                bowSpd_LV = datas[i].bowSpd_LV;
             }
 
             GameObject[] Castle_Bow = GameObject.FindGameObjectsWithTag("CastleBow");

@@ -60,8 +60,7 @@ public class CastleMusketController : MonoBehaviour
     public void Musket_ApplyStat()
     {
         damage = CastleMusketUpgrade.instance.musket_Attack_LV * 4;
-        float attackSpeed = 1f + CastleMusketUpgrade.instance.musket_Spd_LV / 20f;
-        this.attackSpeed = attackSpeed;
+        attackSpeed = 1f + CastleMusketUpgrade.instance.musket_Spd_LV / 20f;
         if (m_Animator != null)
         {
             m_Animator.SetFloat("attackSpeed", attackSpeed);

@@ -69,8 +69,7 @@ public class CastleWizardController : MonoBehaviour
     public void Wizard_T_ApplyStat()
     {
         damage = CastleWizardTUpgrade.instance.wizard_t_Attack_LV * 6;
-        float attackSpeed = 1f + CastleWizardTUpgrade.instance.wizard_t_Spd_LV / 20f;
-        this.attackSpeed = attackSpeed;
+        attackSpeed = 1f + CastleWizardTUpgrade.instance.wizard_t_Spd_LV / 20f;
         if (m_Animator != null)
         {
             m_Animator.SetFloat("attackSpeed", attackSpeed);
@@ -80,8 +79,7 @@ public class CastleWizardController : MonoBehaviour
     public void Wizard_F_ApplyStat()
     {
         damage = CastleWizardFUpgrade.instance.wizard_f_Attack_LV * 10;
-        float attackSpeed = 1f + CastleWizardFUpgrade.instance.wizard_f_Spd_LV / 20f;
-        this.attackSpeed = attackSpeed;
+        attackSpeed = 1f + CastleWizardFUpgrade.instance.wizard_f_Spd_LV / 20f;
         if (m_Animator != null)
         {
             m_Animator.SetFloat("attackSpeed", attackSpeed);

@@ -296,12 +296,12 @@ public class MenuController : MonoBehaviour
     {
         defaultReward.text = string.Empty + PlayerController.instance.Reincarnation();
 
-        int questDragonBonus = 0;
+        int honorPayback = 0;
         if (CastleBowUpgrade.instance.bowAttack_LV != 0)
         {
             for (int i = 0; i < CastleBowUpgrade.instance.bowAttack_LV; i++)
             {
-                questDragonBonus += (i * 5);
+                honorPayback += (i * 5);
             }
         }
 
@@ -309,7 +309,7 @@ public class MenuController : MonoBehaviour
         {
             for (int i = 0; i < CastleWizardFUpgrade.instance.wizard_f_Attack_LV; i++)
             {
-                questDragonBonus += (i * 10);
+                honorPayback += (i * 10);
             }
         }
 
@@ -317,32 +317,29 @@ public class MenuController : MonoBehaviour
         {
             for (int i = 0; i < CastleWizardTUpgrade.instance.wizard_t_Attack_LV; i++)
             {
-                questDragonBonus += (i * 20);
+                honorPayback += (i * 20);
             }
         }
 
-        questDragonBonus += AchievementsManager.instance.QuestHonorReturn();
+        honorPayback += AchievementsManager.instance.QuestHonorReturn();
 
-        int honorTest = 0;
-        honorTest += questDragonBonus;
-
-        payback.text = string.Format("{0:n0}", honorTest);
+        payback.text = string.Format("{0:n0}", honorPayback);
 
         switch (PlayerController.instance.ratings)
         {
             case "Normal":
                 bonusReward.text = string.Format("{0:n0}", ((PlayerController.instance.Reincarnation() * 2) - PlayerController.instance.Reincarnation()));
-                totalReward.text = string.Format("{0:n0}", ((PlayerController.instance.Reincarnation() * 2) + honorTest));
+                totalReward.text = string.Format("{0:n0}", ((PlayerController.instance.Reincarnation() * 2) + honorPayback));
                 break;
 
             case "Expert":
                 bonusReward.text = string.Format("{0:n0}", ((int)((PlayerController.instance.Reincarnation() * 1.5f) - PlayerController.instance.Reincarnation())));
-                totalReward.text = string.Format("{0:n0}", ((int)(PlayerController.instance.Reincarnation() * 1.5f) + honorTest));
+                totalReward.text = string.Format("{0:n0}", ((int)(PlayerController.instance.Reincarnation() * 1.5f) + honorPayback));
                 break;
 
             case "Master":
                 bonusReward.text = "0";
-                totalReward.text = string.Format("{0:n0}", (PlayerController.instance.Reincarnation() + honorTest));
+                totalReward.text = string.Format("{0:n0}", (PlayerController.instance.Reincarnation() + honorPayback));
                 break;
         }
 
@@ -440,12 +437,12 @@ public class MenuController : MonoBehaviour
         }
 
         //퀘스트 명예 보상
-        int questDragonBonus = 0;
+        int honorPayback = 0;
         if (CastleBowUpgrade.instance.bowAttack_LV != 0)
         {
             for (int i = 0; i < CastleBowUpgrade.instance.bowAttack_LV; i++)
             {
-                questDragonBonus += (i * 5);
+                honorPayback += (i * 5);
             }
         }
 
@@ -453,7 +450,7 @@ public class MenuController : MonoBehaviour
         {
             for (int i = 0; i < CastleWizardFUpgrade.instance.wizard_f_Attack_LV; i++)
             {
-                questDragonBonus += (i * 10);
+                honorPayback += (i * 10);
             }
         }
 
@@ -461,12 +458,12 @@ public class MenuController : MonoBehaviour
         {
             for (int i = 0; i < CastleWizardTUpgrade.instance.wizard_t_Attack_LV; i++)
             {
-                questDragonBonus += (i * 20);
+                honorPayback += (i * 20);
             }
         }
 
-        questDragonBonus += AchievementsManager.instance.QuestHonorReturn();
-        PlayerController.instance.honor += questDragonBonus;
+        honorPayback += AchievementsManager.instance.QuestHonorReturn();
+        PlayerController.instance.honor += honorPayback;
 
         PlayerController.instance.GetHonorText();
         PlayerController.instance.gold = 0;
@@ -527,12 +524,12 @@ public class MenuController : MonoBehaviour
         }
 
         //퀘스트 명예 보상
-        int questDragonBonus = 0;
+        int honorPayback = 0;
         if (CastleBowUpgrade.instance.bowAttack_LV != 0)
         {
             for (int i = 0; i < CastleBowUpgrade.instance.bowAttack_LV; i++)
             {
-                questDragonBonus += (i * 5);
+                honorPayback += (i * 5);
             }
         }
 
@@ -540,7 +537,7 @@ public class MenuController : MonoBehaviour
         {
             for (int i = 0; i < CastleWizardFUpgrade.instance.wizard_f_Attack_LV; i++)
             {
-                questDragonBonus += (i * 10);
+                honorPayback += (i * 10);
             }
         }
 
@@ -548,12 +545,12 @@ public class MenuController : MonoBehaviour
         {
             for (int i = 0; i < CastleWizardTUpgrade.instance.wizard_t_Attack_LV; i++)
             {
-                questDragonBonus += (i * 20);
+                honorPayback += (i * 20);
             }
         }
 
-        questDragonBonus += AchievementsManager.instance.QuestHonorReturn();
-        PlayerController.instance.honor += questDragonBonus;
+        honorPayback += AchievementsManager.instance.QuestHonorReturn();
+        PlayerController.instance.honor += honorPayback;
 
         PlayerController.instance.GetHonorText();
         PlayerController.instance.gold = 0;
