@@ -63,7 +63,7 @@ public class BossesRelicsTests : SceneTest
         for (int i = 0; i < 3000 && Boss != null; i++)
         {
             Engine.Step();
-            least = Math.Min(least, (int)Hero.currentHp);
+            least = Math.Min(least, Hero.currentHp);
         }
         Run("wait 1");
         return least;

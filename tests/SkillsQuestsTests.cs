@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Skills (issue 6): lion boss drops, the skill window, equips in battle. Quests (issue 7): counters, clears, honor payback.</summary>
+/// <summary>Skills: lion boss drops, the skill window, equips in battle. Quests: counters, clears, honor payback.</summary>
 public class SkillsQuestsTests : SceneTest
 {
     [Fact]
