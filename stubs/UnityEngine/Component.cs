@@ -25,9 +25,7 @@ namespace UnityEngine
             set => go.name = value;
         }
 
-        public bool CompareTag(string t) => go.tag == t;
         public T GetComponent<T>() => go.GetComponent<T>();
-        public Component GetComponent(Type type) => go.GetComponent(type);
         public T[] GetComponents<T>() => go.GetComponents<T>();
         public T GetComponentInChildren<T>(bool includeInactive = false) => go.GetComponentInChildren<T>(includeInactive);
         public T GetComponentInParent<T>() => go.GetComponentInParent<T>();
@@ -36,7 +34,7 @@ namespace UnityEngine
     }
 
     /// <summary>Position, rotation and scale in a parent-child hierarchy: world position = parent's + local.</summary>
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         [NonSerialized] internal Transform parentField;
         [NonSerialized] internal readonly List<Transform> children = new List<Transform>();
@@ -79,8 +77,6 @@ namespace UnityEngine
         }
 
         public Vector3 forward => rotation * Vector3.forward;
-        public void SetParent(Transform newParent) => SetParent(newParent, true);
-
         public void SetParent(Transform newParent, bool worldPositionStays)
         {
             Vector3 world = position;
@@ -113,8 +109,6 @@ namespace UnityEngine
         }
 
         public void Translate(Vector3 translation) => position += rotation * translation;
-
-        public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
     }
 
     public class Behaviour : Component
@@ -134,12 +128,6 @@ namespace UnityEngine
         }
 
         public bool isActiveAndEnabled => enabledField && go != null && go.activeInHierarchy;
-
-        internal bool EnabledField
-        {
-            get => enabledField;
-            set => enabledField = value;
-        }
     }
 
     public class MonoBehaviour : Behaviour
