@@ -8,9 +8,9 @@ public static partial class SceneBuilder
     // A boss walks in from the right like a monster: its body box meets the hero's Shooted box (it stops and strikes)
     // and the hero's reach (the hero strikes back); a small circle at its feet keeps it on the ground. Each skill clip
     // (attack1Check .. attack3Check, set by EnemyController for the skill BossAttack picks) turns its skill box on.
-    static GameObject BossPrefab(string name, int kinds, int difficulty)
+    static GameObject BossPrefab(string name, int kind, int difficulty)
     {
-        string animal = kinds == 0 ? "Lion" : "Gorilla";
+        string animal = kind == 0 ? "Lion" : "Gorilla";
         GameObject boss = Obj(name, null, "Enemy", 28);
         Add<SpriteRenderer>(boss);
         Add<Rigidbody2D>(boss);
@@ -20,7 +20,7 @@ public static partial class SceneBuilder
         feet.offset = new Vector2(0f, -1.1f);
         EnemyController enemy = Add<EnemyController>(boss);
         enemy.bossType = true;
-        enemy.bossKinds = kinds;
+        enemy.bossKinds = kind;
         enemy.bossDifficulty = difficulty;
         enemy.defaultSpeed = 1f;
         enemy.skill1Per = 50;
@@ -63,7 +63,7 @@ public static partial class SceneBuilder
         (23, 2, 10, "시간의 진주", "열쇠 확률 +2%"),
     };
 
-    static Treasure[] Treasures(Transform window) => Enumerable.Range(0, 23).Select(i =>
+    static Treasure[] Treasures(Transform window) => Enumerable.Range(0, Relics.Length).Select(i =>
     {
         Treasure t = Add<Treasure>(Obj("Treasure" + (i + 1), window));
         (t.type, t.status, t.maxLv, t.name, t.info) = Relics[i];

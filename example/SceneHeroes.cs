@@ -26,7 +26,7 @@ public static partial class SceneBuilder
         for (int n = kind < 2 ? 1 : 2; n <= 3; n++)
             Box(hero, prefix + "Skill" + n, "Skill1", new[] { 3f, 4f, 8.2f }[kind], new[] { 1f, 1.5f, 3.6f }[kind], false).size = new Vector2(new[] { 3f, 4f, 8.2f }[kind], 2f);
 
-        var c = new HeroStats
+        var stats = new HeroStats
         {
             defaultDamage = new[,] { { 10, 15, 25 }, { 9, 14, 22 }, { 8, 12, 20 } }[kind, rating],
             atkInc = new[,] { { 2, 3, 5 }, { 2, 3, 5 }, { 2, 3, 4 } }[kind, rating],
@@ -37,8 +37,8 @@ public static partial class SceneBuilder
         foreach (var (field, value) in new (string, object)[]
         {
             ("jobName", name), ("ratings", new[] { "Normal", "Expert", "Master" }[rating]),
-            ("defaultDamage", c.defaultDamage), ("atkInc", c.atkInc), ("damage", c.defaultDamage + c.atkInc),
-            ("defaultMaxHp", c.defaultMaxHp), ("maxHpInc", c.maxHpInc), ("maxHp", c.defaultMaxHp + c.maxHpInc), ("currentHp", c.defaultMaxHp + c.maxHpInc),
+            ("defaultDamage", stats.defaultDamage), ("atkInc", stats.atkInc), ("damage", stats.defaultDamage + stats.atkInc),
+            ("defaultMaxHp", stats.defaultMaxHp), ("maxHpInc", stats.maxHpInc), ("maxHp", stats.defaultMaxHp + stats.maxHpInc), ("currentHp", stats.defaultMaxHp + stats.maxHpInc),
             ("defaultMoveSpeed", 1.5f), ("moveInc", 0.05f), ("moveSpeed", 1.55f), ("attackSpeed", 0.81f), ("atkSpdInc", 0.01f),
             ("targetNum", rating + 1), ("knockBackPer", 10),
             ("atkInc_LV", 1), ("atkSpdInc_LV", 1), ("maxHpInc_LV", 1), ("moveInc_LV", 1),

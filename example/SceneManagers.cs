@@ -119,7 +119,7 @@ public static partial class SceneBuilder
         drop.itemInfoText = Label("itemInfoText", drop.itemDropWindow.transform);
         drop.normalPer = 30;
         drop.hardPer = 10;
-        for (int i = 0; i < 23; i++)
+        for (int i = 0; i < treasures.Length; i++)
         {
             typeof(TreasureManager).GetField("treasure" + (i + 1)).SetValue(treasureManager, treasures[i]);
             typeof(ItemDrop).GetField("treasure" + (i + 1)).SetValue(drop, treasures[i]);
